@@ -10,8 +10,6 @@ using ZXing;
 using ZXing.Rendering;
 using SolbeLor;
 using static SolbeLor.RestEngine;
-using static SolbeLor.WinConst;
-using static SolbeLor.WinStruct;
 using Newtonsoft.Json.Linq;
 
 

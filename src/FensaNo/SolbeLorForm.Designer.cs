@@ -3,11 +3,6 @@ namespace FensaNo
     partial class SolbeLorForm
     {
         /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        /// <summary>
         /// Clean up any resources being used.
         /// </summary>
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
@@ -42,13 +37,13 @@ namespace FensaNo
             this.lblpreferredauthQRDisplay = new System.Windows.Forms.Label();
             this.lblsuperuser = new System.Windows.Forms.Label();
             this.lbluserlogin = new System.Windows.Forms.Label();
-            this.txtproblemscanning_pref = new System.Windows.Forms.TextBox();
+            this.txtproblemscanning_pref = new System.Windows.Forms.RichTextBox();
             this.lblpreferred_auth = new System.Windows.Forms.Label();
             this.lblpreferreddisplay = new System.Windows.Forms.Label();
             this.txtprefferdauth_resp = new System.Windows.Forms.TextBox();
             this.obsato_default_tab = new System.Windows.Forms.TabPage();
             this.btnQRScanCompleted = new System.Windows.Forms.Button();
-            this.txtproblemscanning = new System.Windows.Forms.TextBox();
+            this.txtproblemscanning = new System.Windows.Forms.RichTextBox();
             this.lblqrvalue = new System.Windows.Forms.Label();
             this.picqr = new System.Windows.Forms.PictureBox();
             this.qrpanel = new System.Windows.Forms.Panel();
@@ -91,7 +86,6 @@ namespace FensaNo
             // timer1
             // 
             this.timer1.Interval = 1000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
             // obsato_options_tab
             // 
@@ -189,7 +183,6 @@ namespace FensaNo
             this.txtprefferdxdigit_resp.Size = new System.Drawing.Size(111, 26);
             this.txtprefferdxdigit_resp.TabIndex = 20;
             this.txtprefferdxdigit_resp.Visible = false;
-            this.txtprefferdxdigit_resp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtprefferdxdigit_resp_KeyPress);
             // 
             // lblpreferredauthQRDisplay
             // 
@@ -281,7 +274,6 @@ namespace FensaNo
             this.txtprefferdauth_resp.Size = new System.Drawing.Size(185, 26);
             this.txtprefferdauth_resp.TabIndex = 19;
             this.txtprefferdauth_resp.Visible = false;
-            this.txtprefferdauth_resp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtprefferdauth_resp_KeyPress);
             // 
             // obsato_default_tab
             // 
@@ -335,7 +327,7 @@ namespace FensaNo
             this.btnQRScanCompleted.TabIndex = 18;
             this.btnQRScanCompleted.Text = "QR Completed";
             this.btnQRScanCompleted.UseVisualStyleBackColor = false;
-            this.btnQRScanCompleted.Click += new System.EventHandler(this.btnQRScanCompleted_Click);
+            this.btnQRScanCompleted.Click += new System.EventHandler(this.BtnQRScanCompleted_Click);
             // 
             // txtproblemscanning
             // 
@@ -368,7 +360,6 @@ namespace FensaNo
             this.lblqrvalue.Size = new System.Drawing.Size(22, 17);
             this.lblqrvalue.TabIndex = 77;
             this.lblqrvalue.Text = "     ";
-            this.lblqrvalue.Click += new System.EventHandler(this.lblqrvalue_Click);
             // 
             // picqr
             // 
@@ -425,7 +416,6 @@ namespace FensaNo
             this.txtdefaultxdigit_resp.Size = new System.Drawing.Size(111, 26);
             this.txtdefaultxdigit_resp.TabIndex = 75;
             this.txtdefaultxdigit_resp.Visible = false;
-            this.txtdefaultxdigit_resp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtdefaultxdigit_resp_KeyPress);
             // 
             // lbldefaultxdigit
             // 
@@ -519,7 +509,7 @@ namespace FensaNo
             this.btnAuthentication.TabIndex = 4;
             this.btnAuthentication.Text = "Authenticate";
             this.btnAuthentication.UseVisualStyleBackColor = false;
-            this.btnAuthentication.Click += new System.EventHandler(this.btnAuthentication_Click);
+            this.btnAuthentication.Click += new System.EventHandler(this.BtnAuthentication_Click);
             // 
             // txtDefaultDevice
             // 
@@ -725,44 +715,20 @@ namespace FensaNo
         #endregion
 
         private System.Windows.Forms.Timer timer1;
-        private System.Windows.Forms.PictureBox picserverstatus;
         private System.Windows.Forms.TextBox txtdefaultduration_resp;
-        public System.Windows.Forms.Button btnAuthentication;
-        private System.Windows.Forms.TextBox txtDefaultDevice;
         private System.Windows.Forms.Label label9;
         private System.Windows.Forms.TextBox txtdefaultauthtype_resp;
-        private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox txtdefaultauthmode_resp;
-        private System.Windows.Forms.Label label4;
         private System.Windows.Forms.TextBox txtdefaultresult_resp;
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.TextBox txtotherauthtype_resp;
-        private System.Windows.Forms.Label label5;
         private System.Windows.Forms.TextBox txtotherauthmode_resp;
-        private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox txtotherauthresul_resp;
         private System.Windows.Forms.Label label12;
-        private System.Windows.Forms.TabControl obsato_options_tab;
         private System.Windows.Forms.TabPage obsato_prefauth_tab;
-        private System.Windows.Forms.Panel panel_processpreferredauth;
-        private System.Windows.Forms.Label lblpreferredxdigit;
-        private System.Windows.Forms.Label lblpreferredgridpin;
-        private System.Windows.Forms.WebBrowser webpreferred;
-        private System.Windows.Forms.TextBox txtprefferdxdigit_resp;
-        private System.Windows.Forms.Label lblpreferredauthQRDisplay;
         private System.Windows.Forms.Label lblsuperuser;
         private System.Windows.Forms.Label lbluserlogin;
-        private System.Windows.Forms.TextBox txtproblemscanning_pref;
-        private System.Windows.Forms.Label lblpreferred_auth;
-        private System.Windows.Forms.Label lblpreferreddisplay;
-        public System.Windows.Forms.TextBox txtprefferdauth_resp;
         private System.Windows.Forms.TabPage obsato_default_tab;
-        private System.Windows.Forms.Button btnQRScanCompleted;
-        private System.Windows.Forms.TextBox txtproblemscanning;
-        private System.Windows.Forms.Label lblqrvalue;
-        private System.Windows.Forms.PictureBox picqr;
-        private System.Windows.Forms.Panel qrpanel;
-        private System.Windows.Forms.Label lblotherauthdisplay;
         private System.Windows.Forms.Label labelauthname;
         private System.Windows.Forms.TextBox txtdefaultxdigit_resp;
         private System.Windows.Forms.Label lbldefaultxdigit;
@@ -771,7 +737,7 @@ namespace FensaNo
         private System.Windows.Forms.Label labeluserlogin;
         private System.Windows.Forms.Label lblcylockuserrole;
         public System.Windows.Forms.Label lblpreferedqr;
-        private System.Windows.Forms.PictureBox picprederredqr;
         private System.Windows.Forms.Label lbldefaultduration;
+        private System.Windows.Forms.Label lbldefaultcylockdevice;
     }
 }

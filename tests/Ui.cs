@@ -90,7 +90,7 @@ namespace QuavaBex.Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
-        public static void Click(this Form form, string button)
+        public static void Press(this Form form, string button)
         {
             form.Find<Button>(button).PerformClick();
         }

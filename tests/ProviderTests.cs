@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using CyLock.CredentialProvider;
 using Xunit;
@@ -74,6 +75,64 @@ namespace QuavaBex.Tests
 
             userName.Text = "corp\\bob";
             Assert.Equal("Sign in to: corp.example", signIn.Label);
+        }
+
+        // UAC is served only while C:\Cylock.json (in the working directory) says "EnableUAC": "1".
+        private static bool UacSupported(CyLockCP provider, bool enabled)
+        {
+            if (enabled)
+            {
+                File.Copy("Cylock.json", "C:\\Cylock.json", true);
+            }
+            try
+            {
+                return provider.IsUsageScenarioSupported(UsageScenario.Uac, CredUIWinFlags.None);
+            }
+            finally
+            {
+                File.Delete("C:\\Cylock.json");
+            }
+        }
+
+        [Fact]
+        public void ServesLogonUnlockAndChangePasswordAndUacOnlyWhenEnabled()
+        {
+            var provider = new CyLockCP();
+
+            Assert.True(provider.SetUsageScenario(UsageScenario.Logon, CredUIWinFlags.None));
+            Assert.True(provider.SetUsageScenario(UsageScenario.Unlock, CredUIWinFlags.None));
+            Assert.True(provider.SetUsageScenario(UsageScenario.ChangePassword, CredUIWinFlags.None));
+            Assert.False(provider.SetUsageScenario(UsageScenario.CredUI, CredUIWinFlags.None));
+            Assert.False(UacSupported(provider, false));
+            Assert.True(UacSupported(provider, true));
+        }
+
+        [Fact]
+        public void DomainJoinedMachineLeavesUserTilesOutOnceUacWasAccepted()
+        {
+            Assert.Equal(2, Tiles(UsageScenario.Logon, "corp.example").Count);
+
+            var provider = new CyLockCP();
+            Assert.True(UacSupported(provider, true));
+            var bob = new CredentialProviderUser("bob");
+            Assert.True(provider.ShouldIncludeGenericTile());
+            Assert.False(provider.ShouldIncludeUserTile(bob));
+            Environment.SetEnvironmentVariable("STUB_DNS_DOMAIN", null);
+            Assert.True(provider.ShouldIncludeUserTile(bob));
+        }
+
+        [Fact]
+        public void FilterAllowsOnlyThisProviderInItsFourScenarios()
+        {
+            var provider = new CyLockCP();
+            Guid own = typeof(CyLockCP).GUID, other = Guid.NewGuid();
+
+            foreach (var scenario in new[] { UsageScenario.Logon, UsageScenario.Unlock, UsageScenario.Uac, UsageScenario.ChangePassword })
+            {
+                Assert.True(provider.IsProviderAllowed(scenario, CredUIWinFlags.None, ref own));
+                Assert.False(provider.IsProviderAllowed(scenario, CredUIWinFlags.None, ref other));
+            }
+            Assert.False(provider.IsProviderAllowed(UsageScenario.CredUI, CredUIWinFlags.None, ref own));
         }
     }
 }

@@ -1858,9 +1858,6 @@ namespace FensaNo
                                                     using (var ms = new MemoryStream(ccc, 0, ccc.Length))
                                                     {
                                                         Image image = Image.FromStream(ms, true);
-                                                        // picqr keeps the 0x0 size set in the designer; this
-                                                        // path sets no size, so the image is stored on the
-                                                        // control without being shown at a visible size.
                                                         picqr.Image = image;
                                                     }
                                                     lblqrvalue.Show();

@@ -47,6 +47,7 @@ namespace FensaNo
             this.lblqrvalue = new System.Windows.Forms.Label();
             this.picqr = new System.Windows.Forms.PictureBox();
             this.qrpanel = new System.Windows.Forms.Panel();
+            this.label6 = new System.Windows.Forms.Label();
             this.lblotherauthdisplay = new System.Windows.Forms.Label();
             this.labelauthname = new System.Windows.Forms.Label();
             this.txtdefaultxdigit_resp = new System.Windows.Forms.TextBox();
@@ -58,6 +59,7 @@ namespace FensaNo
             this.picserverstatus = new System.Windows.Forms.PictureBox();
             this.txtdefaultduration_resp = new System.Windows.Forms.TextBox();
             this.btnAuthentication = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
             this.txtDefaultDevice = new System.Windows.Forms.TextBox();
             this.label9 = new System.Windows.Forms.Label();
             this.txtdefaultauthtype_resp = new System.Windows.Forms.TextBox();
@@ -75,12 +77,50 @@ namespace FensaNo
             this.lblpreferedqr = new System.Windows.Forms.Label();
             this.lbldefaultduration = new System.Windows.Forms.Label();
             this.lbldefaultcylockdevice = new System.Windows.Forms.Label();
+            this.tryOtherOption = new System.Windows.Forms.TabPage();
+            this.tryoutPanel = new System.Windows.Forms.Panel();
+            this.btnPush = new System.Windows.Forms.Button();
+            this.btnPushPin = new System.Windows.Forms.Button();
+            this.btnPushBio = new System.Windows.Forms.Button();
+            this.btnQrAccept = new System.Windows.Forms.Button();
+            this.btnQrPin = new System.Windows.Forms.Button();
+            this.btnQrBio = new System.Windows.Forms.Button();
+            this.btnCrDisplay = new System.Windows.Forms.Button();
+            this.btnCrEmail = new System.Windows.Forms.Button();
+            this.btnCrSms = new System.Windows.Forms.Button();
+            this.btnPotpEmail = new System.Windows.Forms.Button();
+            this.btnPotpSms = new System.Windows.Forms.Button();
+            this.btnVoice = new System.Windows.Forms.Button();
+            this.btnTotp = new System.Windows.Forms.Button();
+            this.btnGrid = new System.Windows.Forms.Button();
+            this.processotherauthpanel = new System.Windows.Forms.Panel();
+            this.pictryotherqr = new System.Windows.Forms.PictureBox();
+            this.lbltryotherauthQRDisplay = new System.Windows.Forms.Label();
+            this.pictryothergrid = new System.Windows.Forms.WebBrowser();
+            this.lbltryothergridpin = new System.Windows.Forms.Label();
+            this.lbltryotherxdigit = new System.Windows.Forms.Label();
+            this.txttryauthresp = new System.Windows.Forms.TextBox();
+            this.txttryauthxdigit = new System.Windows.Forms.TextBox();
+            this.txtotherauthsteps = new System.Windows.Forms.RichTextBox();
+            this.btntry_auth_offline = new System.Windows.Forms.Button();
+            this.BtnOtherAuthCancel = new System.Windows.Forms.Button();
+            this.Recover_Login = new System.Windows.Forms.TabPage();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.txt_recover_pwd = new System.Windows.Forms.TextBox();
+            this.btn_recover_login = new System.Windows.Forms.Button();
             this.obsato_options_tab.SuspendLayout();
             this.obsato_prefauth_tab.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picprederredqr)).BeginInit();
             this.obsato_default_tab.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picqr)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picserverstatus)).BeginInit();
+            this.qrpanel.SuspendLayout();
+            this.tryOtherOption.SuspendLayout();
+            this.tryoutPanel.SuspendLayout();
+            this.processotherauthpanel.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictryotherqr)).BeginInit();
+            this.Recover_Login.SuspendLayout();
+            this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
             // timer1
@@ -91,6 +131,8 @@ namespace FensaNo
             // 
             this.obsato_options_tab.Controls.Add(this.obsato_prefauth_tab);
             this.obsato_options_tab.Controls.Add(this.obsato_default_tab);
+            this.obsato_options_tab.Controls.Add(this.tryOtherOption);
+            this.obsato_options_tab.Controls.Add(this.Recover_Login);
             this.obsato_options_tab.Location = new System.Drawing.Point(1, 4);
             this.obsato_options_tab.Margin = new System.Windows.Forms.Padding(2);
             this.obsato_options_tab.Name = "obsato_options_tab";
@@ -102,11 +144,11 @@ namespace FensaNo
             // 
             this.obsato_prefauth_tab.BackColor = System.Drawing.Color.White;
             this.obsato_prefauth_tab.Controls.Add(this.picprederredqr);
-            this.obsato_prefauth_tab.Controls.Add(this.panel_processpreferredauth);
             this.obsato_prefauth_tab.Controls.Add(this.txtproblemscanning_pref);
             this.obsato_prefauth_tab.Controls.Add(this.lblpreferred_auth);
             this.obsato_prefauth_tab.Controls.Add(this.lblpreferreddisplay);
             this.obsato_prefauth_tab.Controls.Add(this.txtprefferdauth_resp);
+            this.obsato_prefauth_tab.Controls.Add(this.panel_processpreferredauth);
             this.obsato_prefauth_tab.Location = new System.Drawing.Point(4, 22);
             this.obsato_prefauth_tab.Margin = new System.Windows.Forms.Padding(2);
             this.obsato_prefauth_tab.Name = "obsato_prefauth_tab";
@@ -144,7 +186,7 @@ namespace FensaNo
             // 
             this.lblpreferredxdigit.AutoSize = true;
             this.lblpreferredxdigit.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblpreferredxdigit.Location = new System.Drawing.Point(126, 137);
+            this.lblpreferredxdigit.Location = new System.Drawing.Point(127, 162);
             this.lblpreferredxdigit.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lblpreferredxdigit.Name = "lblpreferredxdigit";
             this.lblpreferredxdigit.Size = new System.Drawing.Size(73, 17);
@@ -176,7 +218,7 @@ namespace FensaNo
             // txtprefferdxdigit_resp
             // 
             this.txtprefferdxdigit_resp.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.txtprefferdxdigit_resp.Location = new System.Drawing.Point(203, 133);
+            this.txtprefferdxdigit_resp.Location = new System.Drawing.Point(52, 183);
             this.txtprefferdxdigit_resp.Margin = new System.Windows.Forms.Padding(2);
             this.txtprefferdxdigit_resp.MaxLength = 9;
             this.txtprefferdxdigit_resp.Name = "txtprefferdxdigit_resp";
@@ -279,13 +321,10 @@ namespace FensaNo
             // 
             this.obsato_default_tab.BackColor = System.Drawing.Color.White;
             this.obsato_default_tab.Controls.Add(this.lbldefaultduration);
-            this.obsato_default_tab.Controls.Add(this.btnQRScanCompleted);
-            this.obsato_default_tab.Controls.Add(this.txtproblemscanning);
-            this.obsato_default_tab.Controls.Add(this.lblqrvalue);
-            this.obsato_default_tab.Controls.Add(this.picqr);
             this.obsato_default_tab.Controls.Add(this.qrpanel);
             this.obsato_default_tab.Controls.Add(this.txtdefaultduration_resp);
             this.obsato_default_tab.Controls.Add(this.btnAuthentication);
+            this.obsato_default_tab.Controls.Add(this.btnCancel);
             this.obsato_default_tab.Controls.Add(this.txtDefaultDevice);
             this.obsato_default_tab.Controls.Add(this.label9);
             this.obsato_default_tab.Controls.Add(this.txtdefaultauthtype_resp);
@@ -320,13 +359,14 @@ namespace FensaNo
             this.btnQRScanCompleted.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnQRScanCompleted.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnQRScanCompleted.ForeColor = System.Drawing.Color.White;
-            this.btnQRScanCompleted.Location = new System.Drawing.Point(576, 363);
+            this.btnQRScanCompleted.Location = new System.Drawing.Point(230, 220);
             this.btnQRScanCompleted.Margin = new System.Windows.Forms.Padding(2);
             this.btnQRScanCompleted.Name = "btnQRScanCompleted";
             this.btnQRScanCompleted.Size = new System.Drawing.Size(135, 33);
             this.btnQRScanCompleted.TabIndex = 18;
             this.btnQRScanCompleted.Text = "QR Completed";
             this.btnQRScanCompleted.UseVisualStyleBackColor = false;
+            this.btnQRScanCompleted.Visible = false;
             this.btnQRScanCompleted.Click += new System.EventHandler(this.BtnQRScanCompleted_Click);
             // 
             // txtproblemscanning
@@ -335,12 +375,12 @@ namespace FensaNo
             this.txtproblemscanning.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.txtproblemscanning.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtproblemscanning.ForeColor = System.Drawing.Color.Red;
-            this.txtproblemscanning.Location = new System.Drawing.Point(189, 361);
+            this.txtproblemscanning.Location = new System.Drawing.Point(230, 30);
             this.txtproblemscanning.Margin = new System.Windows.Forms.Padding(2);
             this.txtproblemscanning.Multiline = true;
             this.txtproblemscanning.Name = "txtproblemscanning";
             this.txtproblemscanning.ReadOnly = true;
-            this.txtproblemscanning.Size = new System.Drawing.Size(371, 169);
+            this.txtproblemscanning.Size = new System.Drawing.Size(440, 150);
             this.txtproblemscanning.TabIndex = 17;
             this.txtproblemscanning.Text = "1. If there are no issues in QR scanning / capturing, press QR Completed button.\r" +
     "\n\r\n2. If the QR is not readable or displayed, enter the below numbers in ObsaTo M" +
@@ -354,40 +394,58 @@ namespace FensaNo
             this.lblqrvalue.Cursor = System.Windows.Forms.Cursors.Default;
             this.lblqrvalue.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblqrvalue.ForeColor = System.Drawing.Color.Red;
-            this.lblqrvalue.Location = new System.Drawing.Point(568, 130);
+            this.lblqrvalue.Location = new System.Drawing.Point(230, 190);
             this.lblqrvalue.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lblqrvalue.Name = "lblqrvalue";
             this.lblqrvalue.Size = new System.Drawing.Size(22, 17);
             this.lblqrvalue.TabIndex = 77;
             this.lblqrvalue.Text = "     ";
+            this.lblqrvalue.Visible = false;
             // 
             // picqr
             // 
-            this.picqr.Location = new System.Drawing.Point(0, 0);
+            this.picqr.Location = new System.Drawing.Point(8, 30);
             this.picqr.Margin = new System.Windows.Forms.Padding(2);
             this.picqr.Name = "picqr";
-            this.picqr.Size = new System.Drawing.Size(0, 0);
+            this.picqr.Size = new System.Drawing.Size(205, 147);
             this.picqr.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.picqr.TabIndex = 54;
             this.picqr.TabStop = false;
             // 
             // qrpanel
             // 
-            this.qrpanel.Controls.Add(this.lblotherauthdisplay);
+            this.qrpanel.Controls.Add(this.label6);
+            this.qrpanel.Controls.Add(this.picqr);
+            this.qrpanel.Controls.Add(this.txtproblemscanning);
+            this.qrpanel.Controls.Add(this.lblqrvalue);
+            this.qrpanel.Controls.Add(this.btnQRScanCompleted);
             this.qrpanel.Controls.Add(this.labelauthname);
-            this.qrpanel.Location = new System.Drawing.Point(151, 16);
+            this.qrpanel.Location = new System.Drawing.Point(151, 160);
             this.qrpanel.Margin = new System.Windows.Forms.Padding(2);
             this.qrpanel.Name = "qrpanel";
-            this.qrpanel.Size = new System.Drawing.Size(700, 375);
+            this.qrpanel.Size = new System.Drawing.Size(700, 345);
             this.qrpanel.TabIndex = 76;
+            this.qrpanel.Visible = false;
+            // 
+            // label6
+            // 
+            this.label6.AutoSize = true;
+            this.label6.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label6.Location = new System.Drawing.Point(8, 5);
+            this.label6.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.label6.Name = "label6";
+            this.label6.Size = new System.Drawing.Size(277, 17);
+            this.label6.TabIndex = 0;
+            this.label6.Text = "Scan the QR code using ObsaTo Mobile app.";
             // 
             // lblotherauthdisplay
             // 
             this.lblotherauthdisplay.AutoSize = true;
             this.lblotherauthdisplay.BackColor = System.Drawing.Color.Transparent;
             this.lblotherauthdisplay.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblotherauthdisplay.Location = new System.Drawing.Point(185, 108);
+            this.lblotherauthdisplay.Location = new System.Drawing.Point(3, 3);
             this.lblotherauthdisplay.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.lblotherauthdisplay.MaximumSize = new System.Drawing.Size(870, 0);
             this.lblotherauthdisplay.Name = "lblotherauthdisplay";
             this.lblotherauthdisplay.Size = new System.Drawing.Size(15, 29);
             this.lblotherauthdisplay.TabIndex = 23;
@@ -510,6 +568,21 @@ namespace FensaNo
             this.btnAuthentication.Text = "Authenticate";
             this.btnAuthentication.UseVisualStyleBackColor = false;
             this.btnAuthentication.Click += new System.EventHandler(this.BtnAuthentication_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnCancel.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnCancel.ForeColor = System.Drawing.Color.White;
+            this.btnCancel.Location = new System.Drawing.Point(372, 119);
+            this.btnCancel.Margin = new System.Windows.Forms.Padding(2);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(135, 33);
+            this.btnCancel.TabIndex = 5;
+            this.btnCancel.Text = "Cancel";
+            this.btnCancel.UseVisualStyleBackColor = false;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // txtDefaultDevice
             // 
@@ -683,6 +756,456 @@ namespace FensaNo
             this.lbldefaultduration.TabIndex = 78;
             this.lbldefaultduration.Text = "Auth Status";
             // 
+            // tryOtherOption
+            // 
+            this.tryOtherOption.BackColor = System.Drawing.Color.White;
+            this.tryOtherOption.Controls.Add(this.processotherauthpanel);
+            this.tryOtherOption.Controls.Add(this.tryoutPanel);
+            this.tryOtherOption.Location = new System.Drawing.Point(4, 22);
+            this.tryOtherOption.Margin = new System.Windows.Forms.Padding(2);
+            this.tryOtherOption.Name = "tryOtherOption";
+            this.tryOtherOption.Padding = new System.Windows.Forms.Padding(2);
+            this.tryOtherOption.Size = new System.Drawing.Size(886, 510);
+            this.tryOtherOption.TabIndex = 2;
+            this.tryOtherOption.Text = "Try Other Option";
+            // 
+            // tryoutPanel
+            // 
+            this.tryoutPanel.Controls.Add(this.btnPush);
+            this.tryoutPanel.Controls.Add(this.btnPushPin);
+            this.tryoutPanel.Controls.Add(this.btnPushBio);
+            this.tryoutPanel.Controls.Add(this.btnQrAccept);
+            this.tryoutPanel.Controls.Add(this.btnQrPin);
+            this.tryoutPanel.Controls.Add(this.btnQrBio);
+            this.tryoutPanel.Controls.Add(this.btnCrDisplay);
+            this.tryoutPanel.Controls.Add(this.btnCrEmail);
+            this.tryoutPanel.Controls.Add(this.btnCrSms);
+            this.tryoutPanel.Controls.Add(this.btnPotpEmail);
+            this.tryoutPanel.Controls.Add(this.btnPotpSms);
+            this.tryoutPanel.Controls.Add(this.btnVoice);
+            this.tryoutPanel.Controls.Add(this.btnTotp);
+            this.tryoutPanel.Controls.Add(this.btnGrid);
+            this.tryoutPanel.Location = new System.Drawing.Point(3, 3);
+            this.tryoutPanel.Margin = new System.Windows.Forms.Padding(2);
+            this.tryoutPanel.Name = "tryoutPanel";
+            this.tryoutPanel.Size = new System.Drawing.Size(880, 500);
+            this.tryoutPanel.TabIndex = 0;
+            // 
+            // btnPush
+            // 
+            this.btnPush.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnPush.Enabled = false;
+            this.btnPush.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnPush.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnPush.ForeColor = System.Drawing.Color.White;
+            this.btnPush.Location = new System.Drawing.Point(120, 40);
+            this.btnPush.Margin = new System.Windows.Forms.Padding(2);
+            this.btnPush.Name = "btnPush";
+            this.btnPush.Size = new System.Drawing.Size(200, 33);
+            this.btnPush.TabIndex = 0;
+            this.btnPush.Text = "AUTH PUSH";
+            this.btnPush.UseVisualStyleBackColor = false;
+            this.btnPush.Click += new System.EventHandler(this.BtnPush_Click);
+            // 
+            // btnPushPin
+            // 
+            this.btnPushPin.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnPushPin.Enabled = false;
+            this.btnPushPin.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnPushPin.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnPushPin.ForeColor = System.Drawing.Color.White;
+            this.btnPushPin.Location = new System.Drawing.Point(340, 40);
+            this.btnPushPin.Margin = new System.Windows.Forms.Padding(2);
+            this.btnPushPin.Name = "btnPushPin";
+            this.btnPushPin.Size = new System.Drawing.Size(200, 33);
+            this.btnPushPin.TabIndex = 1;
+            this.btnPushPin.Text = "AUTH PUSH+PIN";
+            this.btnPushPin.UseVisualStyleBackColor = false;
+            this.btnPushPin.Click += new System.EventHandler(this.BtnPushPin_Click);
+            // 
+            // btnPushBio
+            // 
+            this.btnPushBio.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnPushBio.Enabled = false;
+            this.btnPushBio.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnPushBio.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnPushBio.ForeColor = System.Drawing.Color.White;
+            this.btnPushBio.Location = new System.Drawing.Point(560, 40);
+            this.btnPushBio.Margin = new System.Windows.Forms.Padding(2);
+            this.btnPushBio.Name = "btnPushBio";
+            this.btnPushBio.Size = new System.Drawing.Size(200, 33);
+            this.btnPushBio.TabIndex = 2;
+            this.btnPushBio.Text = "AUTH PUSH+BIO";
+            this.btnPushBio.UseVisualStyleBackColor = false;
+            this.btnPushBio.Click += new System.EventHandler(this.BtnPushBio_Click);
+            // 
+            // btnQrAccept
+            // 
+            this.btnQrAccept.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnQrAccept.Enabled = false;
+            this.btnQrAccept.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnQrAccept.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnQrAccept.ForeColor = System.Drawing.Color.White;
+            this.btnQrAccept.Location = new System.Drawing.Point(120, 100);
+            this.btnQrAccept.Margin = new System.Windows.Forms.Padding(2);
+            this.btnQrAccept.Name = "btnQrAccept";
+            this.btnQrAccept.Size = new System.Drawing.Size(200, 33);
+            this.btnQrAccept.TabIndex = 3;
+            this.btnQrAccept.Text = "QR PUSH";
+            this.btnQrAccept.UseVisualStyleBackColor = false;
+            this.btnQrAccept.Click += new System.EventHandler(this.BtnQrAccept_Click);
+            // 
+            // btnQrPin
+            // 
+            this.btnQrPin.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnQrPin.Enabled = false;
+            this.btnQrPin.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnQrPin.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnQrPin.ForeColor = System.Drawing.Color.White;
+            this.btnQrPin.Location = new System.Drawing.Point(340, 100);
+            this.btnQrPin.Margin = new System.Windows.Forms.Padding(2);
+            this.btnQrPin.Name = "btnQrPin";
+            this.btnQrPin.Size = new System.Drawing.Size(200, 33);
+            this.btnQrPin.TabIndex = 4;
+            this.btnQrPin.Text = "QR PUSH+PIN";
+            this.btnQrPin.UseVisualStyleBackColor = false;
+            this.btnQrPin.Click += new System.EventHandler(this.BtnQrPin_Click);
+            // 
+            // btnQrBio
+            // 
+            this.btnQrBio.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnQrBio.Enabled = false;
+            this.btnQrBio.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnQrBio.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnQrBio.ForeColor = System.Drawing.Color.White;
+            this.btnQrBio.Location = new System.Drawing.Point(560, 100);
+            this.btnQrBio.Margin = new System.Windows.Forms.Padding(2);
+            this.btnQrBio.Name = "btnQrBio";
+            this.btnQrBio.Size = new System.Drawing.Size(200, 33);
+            this.btnQrBio.TabIndex = 5;
+            this.btnQrBio.Text = "QR PUSH+BIO";
+            this.btnQrBio.UseVisualStyleBackColor = false;
+            this.btnQrBio.Click += new System.EventHandler(this.BtnQrBio_Click);
+            // 
+            // btnCrDisplay
+            // 
+            this.btnCrDisplay.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnCrDisplay.Enabled = false;
+            this.btnCrDisplay.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnCrDisplay.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnCrDisplay.ForeColor = System.Drawing.Color.White;
+            this.btnCrDisplay.Location = new System.Drawing.Point(120, 160);
+            this.btnCrDisplay.Margin = new System.Windows.Forms.Padding(2);
+            this.btnCrDisplay.Name = "btnCrDisplay";
+            this.btnCrDisplay.Size = new System.Drawing.Size(200, 33);
+            this.btnCrDisplay.TabIndex = 6;
+            this.btnCrDisplay.Text = "CR-OTP DISPLAY";
+            this.btnCrDisplay.UseVisualStyleBackColor = false;
+            this.btnCrDisplay.Click += new System.EventHandler(this.BtnCrDisplay_Click);
+            // 
+            // btnCrEmail
+            // 
+            this.btnCrEmail.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnCrEmail.Enabled = false;
+            this.btnCrEmail.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnCrEmail.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnCrEmail.ForeColor = System.Drawing.Color.White;
+            this.btnCrEmail.Location = new System.Drawing.Point(340, 160);
+            this.btnCrEmail.Margin = new System.Windows.Forms.Padding(2);
+            this.btnCrEmail.Name = "btnCrEmail";
+            this.btnCrEmail.Size = new System.Drawing.Size(200, 33);
+            this.btnCrEmail.TabIndex = 7;
+            this.btnCrEmail.Text = "CR-OTP EMAIL";
+            this.btnCrEmail.UseVisualStyleBackColor = false;
+            this.btnCrEmail.Click += new System.EventHandler(this.BtnCrEmail_Click);
+            // 
+            // btnCrSms
+            // 
+            this.btnCrSms.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnCrSms.Enabled = false;
+            this.btnCrSms.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnCrSms.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnCrSms.ForeColor = System.Drawing.Color.White;
+            this.btnCrSms.Location = new System.Drawing.Point(560, 160);
+            this.btnCrSms.Margin = new System.Windows.Forms.Padding(2);
+            this.btnCrSms.Name = "btnCrSms";
+            this.btnCrSms.Size = new System.Drawing.Size(200, 33);
+            this.btnCrSms.TabIndex = 8;
+            this.btnCrSms.Text = "CR-OTP SMS";
+            this.btnCrSms.UseVisualStyleBackColor = false;
+            this.btnCrSms.Click += new System.EventHandler(this.BtnCrSms_Click);
+            // 
+            // btnPotpEmail
+            // 
+            this.btnPotpEmail.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnPotpEmail.Enabled = false;
+            this.btnPotpEmail.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnPotpEmail.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnPotpEmail.ForeColor = System.Drawing.Color.White;
+            this.btnPotpEmail.Location = new System.Drawing.Point(120, 220);
+            this.btnPotpEmail.Margin = new System.Windows.Forms.Padding(2);
+            this.btnPotpEmail.Name = "btnPotpEmail";
+            this.btnPotpEmail.Size = new System.Drawing.Size(200, 33);
+            this.btnPotpEmail.TabIndex = 9;
+            this.btnPotpEmail.Text = "POTP EMAIL";
+            this.btnPotpEmail.UseVisualStyleBackColor = false;
+            this.btnPotpEmail.Click += new System.EventHandler(this.BtnPotpEmail_Click);
+            // 
+            // btnPotpSms
+            // 
+            this.btnPotpSms.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnPotpSms.Enabled = false;
+            this.btnPotpSms.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnPotpSms.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnPotpSms.ForeColor = System.Drawing.Color.White;
+            this.btnPotpSms.Location = new System.Drawing.Point(340, 220);
+            this.btnPotpSms.Margin = new System.Windows.Forms.Padding(2);
+            this.btnPotpSms.Name = "btnPotpSms";
+            this.btnPotpSms.Size = new System.Drawing.Size(200, 33);
+            this.btnPotpSms.TabIndex = 10;
+            this.btnPotpSms.Text = "POTP SMS";
+            this.btnPotpSms.UseVisualStyleBackColor = false;
+            this.btnPotpSms.Click += new System.EventHandler(this.BtnPotpSms_Click);
+            // 
+            // btnVoice
+            // 
+            this.btnVoice.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnVoice.Enabled = false;
+            this.btnVoice.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnVoice.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnVoice.ForeColor = System.Drawing.Color.White;
+            this.btnVoice.Location = new System.Drawing.Point(560, 220);
+            this.btnVoice.Margin = new System.Windows.Forms.Padding(2);
+            this.btnVoice.Name = "btnVoice";
+            this.btnVoice.Size = new System.Drawing.Size(200, 33);
+            this.btnVoice.TabIndex = 11;
+            this.btnVoice.Text = "VOICE OTP";
+            this.btnVoice.UseVisualStyleBackColor = false;
+            this.btnVoice.Click += new System.EventHandler(this.btnVoice_Click);
+            // 
+            // btnTotp
+            // 
+            this.btnTotp.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnTotp.Enabled = false;
+            this.btnTotp.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnTotp.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnTotp.ForeColor = System.Drawing.Color.White;
+            this.btnTotp.Location = new System.Drawing.Point(120, 280);
+            this.btnTotp.Margin = new System.Windows.Forms.Padding(2);
+            this.btnTotp.Name = "btnTotp";
+            this.btnTotp.Size = new System.Drawing.Size(200, 33);
+            this.btnTotp.TabIndex = 12;
+            this.btnTotp.Text = "TOTP AUTH";
+            this.btnTotp.UseVisualStyleBackColor = false;
+            this.btnTotp.Click += new System.EventHandler(this.BtnTotp_Click);
+            // 
+            // btnGrid
+            // 
+            this.btnGrid.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btnGrid.Enabled = false;
+            this.btnGrid.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnGrid.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnGrid.ForeColor = System.Drawing.Color.White;
+            this.btnGrid.Location = new System.Drawing.Point(340, 280);
+            this.btnGrid.Margin = new System.Windows.Forms.Padding(2);
+            this.btnGrid.Name = "btnGrid";
+            this.btnGrid.Size = new System.Drawing.Size(200, 33);
+            this.btnGrid.TabIndex = 13;
+            this.btnGrid.Text = "X GRID";
+            this.btnGrid.UseVisualStyleBackColor = false;
+            this.btnGrid.Click += new System.EventHandler(this.btnGrid_Click);
+            // 
+            // processotherauthpanel
+            // 
+            this.processotherauthpanel.Controls.Add(this.pictryotherqr);
+            this.processotherauthpanel.Controls.Add(this.lbltryotherauthQRDisplay);
+            this.processotherauthpanel.Controls.Add(this.lblotherauthdisplay);
+            this.processotherauthpanel.Controls.Add(this.pictryothergrid);
+            this.processotherauthpanel.Controls.Add(this.lbltryothergridpin);
+            this.processotherauthpanel.Controls.Add(this.lbltryotherxdigit);
+            this.processotherauthpanel.Controls.Add(this.txttryauthresp);
+            this.processotherauthpanel.Controls.Add(this.txttryauthxdigit);
+            this.processotherauthpanel.Controls.Add(this.txtotherauthsteps);
+            this.processotherauthpanel.Controls.Add(this.btntry_auth_offline);
+            this.processotherauthpanel.Controls.Add(this.BtnOtherAuthCancel);
+            this.processotherauthpanel.Location = new System.Drawing.Point(3, 3);
+            this.processotherauthpanel.Margin = new System.Windows.Forms.Padding(2);
+            this.processotherauthpanel.Name = "processotherauthpanel";
+            this.processotherauthpanel.Size = new System.Drawing.Size(880, 500);
+            this.processotherauthpanel.TabIndex = 1;
+            this.processotherauthpanel.Visible = false;
+            // 
+            // pictryotherqr
+            // 
+            this.pictryotherqr.Location = new System.Drawing.Point(240, 50);
+            this.pictryotherqr.Margin = new System.Windows.Forms.Padding(2);
+            this.pictryotherqr.Name = "pictryotherqr";
+            this.pictryotherqr.Size = new System.Drawing.Size(205, 147);
+            this.pictryotherqr.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pictryotherqr.TabIndex = 0;
+            this.pictryotherqr.TabStop = false;
+            this.pictryotherqr.Visible = false;
+            // 
+            // lbltryotherauthQRDisplay
+            // 
+            this.lbltryotherauthQRDisplay.AutoSize = true;
+            this.lbltryotherauthQRDisplay.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbltryotherauthQRDisplay.ForeColor = System.Drawing.Color.Red;
+            this.lbltryotherauthQRDisplay.Location = new System.Drawing.Point(235, 275);
+            this.lbltryotherauthQRDisplay.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.lbltryotherauthQRDisplay.Name = "lbltryotherauthQRDisplay";
+            this.lbltryotherauthQRDisplay.Size = new System.Drawing.Size(13, 17);
+            this.lbltryotherauthQRDisplay.TabIndex = 1;
+            this.lbltryotherauthQRDisplay.Text = " ";
+            this.lbltryotherauthQRDisplay.Visible = false;
+            // 
+            // pictryothergrid
+            // 
+            this.pictryothergrid.Location = new System.Drawing.Point(88, 270);
+            this.pictryothergrid.Margin = new System.Windows.Forms.Padding(2);
+            this.pictryothergrid.MinimumSize = new System.Drawing.Size(20, 20);
+            this.pictryothergrid.Name = "pictryothergrid";
+            this.pictryothergrid.Size = new System.Drawing.Size(380, 100);
+            this.pictryothergrid.TabIndex = 3;
+            this.pictryothergrid.Visible = false;
+            // 
+            // lbltryothergridpin
+            // 
+            this.lbltryothergridpin.AutoSize = true;
+            this.lbltryothergridpin.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbltryothergridpin.Location = new System.Drawing.Point(140, 293);
+            this.lbltryothergridpin.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.lbltryothergridpin.Name = "lbltryothergridpin";
+            this.lbltryothergridpin.Size = new System.Drawing.Size(70, 17);
+            this.lbltryothergridpin.TabIndex = 4;
+            this.lbltryothergridpin.Text = "Grid PIN    :";
+            this.lbltryothergridpin.Visible = false;
+            // 
+            // lbltryotherxdigit
+            // 
+            this.lbltryotherxdigit.AutoSize = true;
+            this.lbltryotherxdigit.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbltryotherxdigit.Location = new System.Drawing.Point(140, 348);
+            this.lbltryotherxdigit.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.lbltryotherxdigit.Name = "lbltryotherxdigit";
+            this.lbltryotherxdigit.Size = new System.Drawing.Size(73, 17);
+            this.lbltryotherxdigit.TabIndex = 5;
+            this.lbltryotherxdigit.Text = "Grid X Value";
+            this.lbltryotherxdigit.Visible = false;
+            // 
+            // txttryauthresp
+            // 
+            this.txttryauthresp.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.txttryauthresp.Location = new System.Drawing.Point(235, 313);
+            this.txttryauthresp.Margin = new System.Windows.Forms.Padding(2);
+            this.txttryauthresp.Name = "txttryauthresp";
+            this.txttryauthresp.Size = new System.Drawing.Size(345, 26);
+            this.txttryauthresp.TabIndex = 6;
+            this.txttryauthresp.Visible = false;
+            // 
+            // txttryauthxdigit
+            // 
+            this.txttryauthxdigit.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.txttryauthxdigit.Location = new System.Drawing.Point(235, 345);
+            this.txttryauthxdigit.Margin = new System.Windows.Forms.Padding(2);
+            this.txttryauthxdigit.Name = "txttryauthxdigit";
+            this.txttryauthxdigit.Size = new System.Drawing.Size(345, 26);
+            this.txttryauthxdigit.TabIndex = 7;
+            this.txttryauthxdigit.Visible = false;
+            // 
+            // txtotherauthsteps
+            // 
+            this.txtotherauthsteps.BackColor = System.Drawing.Color.White;
+            this.txtotherauthsteps.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.txtotherauthsteps.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.txtotherauthsteps.Location = new System.Drawing.Point(88, 121);
+            this.txtotherauthsteps.Margin = new System.Windows.Forms.Padding(2);
+            this.txtotherauthsteps.Name = "txtotherauthsteps";
+            this.txtotherauthsteps.ReadOnly = true;
+            this.txtotherauthsteps.Size = new System.Drawing.Size(627, 138);
+            this.txtotherauthsteps.TabIndex = 8;
+            this.txtotherauthsteps.Text = "";
+            this.txtotherauthsteps.Visible = false;
+            // 
+            // btntry_auth_offline
+            // 
+            this.btntry_auth_offline.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btntry_auth_offline.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btntry_auth_offline.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btntry_auth_offline.ForeColor = System.Drawing.Color.White;
+            this.btntry_auth_offline.Location = new System.Drawing.Point(300, 400);
+            this.btntry_auth_offline.Margin = new System.Windows.Forms.Padding(2);
+            this.btntry_auth_offline.Name = "btntry_auth_offline";
+            this.btntry_auth_offline.Size = new System.Drawing.Size(135, 33);
+            this.btntry_auth_offline.TabIndex = 9;
+            this.btntry_auth_offline.Text = "Authenticate";
+            this.btntry_auth_offline.UseVisualStyleBackColor = false;
+            this.btntry_auth_offline.Visible = false;
+            this.btntry_auth_offline.Click += new System.EventHandler(this.Btntry_auth_offline_Click);
+            // 
+            // BtnOtherAuthCancel
+            // 
+            this.BtnOtherAuthCancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.BtnOtherAuthCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.BtnOtherAuthCancel.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.BtnOtherAuthCancel.ForeColor = System.Drawing.Color.White;
+            this.BtnOtherAuthCancel.Location = new System.Drawing.Point(445, 400);
+            this.BtnOtherAuthCancel.Margin = new System.Windows.Forms.Padding(2);
+            this.BtnOtherAuthCancel.Name = "BtnOtherAuthCancel";
+            this.BtnOtherAuthCancel.Size = new System.Drawing.Size(135, 33);
+            this.BtnOtherAuthCancel.TabIndex = 10;
+            this.BtnOtherAuthCancel.Text = "Cancel";
+            this.BtnOtherAuthCancel.UseVisualStyleBackColor = false;
+            this.BtnOtherAuthCancel.Visible = false;
+            this.BtnOtherAuthCancel.Click += new System.EventHandler(this.BtnOtherAuthCancel_Click);
+            // 
+            // Recover_Login
+            // 
+            this.Recover_Login.BackColor = System.Drawing.Color.White;
+            this.Recover_Login.Controls.Add(this.panel1);
+            this.Recover_Login.Location = new System.Drawing.Point(4, 22);
+            this.Recover_Login.Margin = new System.Windows.Forms.Padding(2);
+            this.Recover_Login.Name = "Recover_Login";
+            this.Recover_Login.Padding = new System.Windows.Forms.Padding(2);
+            this.Recover_Login.Size = new System.Drawing.Size(886, 510);
+            this.Recover_Login.TabIndex = 3;
+            this.Recover_Login.Text = "Recover Login";
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.txt_recover_pwd);
+            this.panel1.Controls.Add(this.btn_recover_login);
+            this.panel1.Location = new System.Drawing.Point(3, 3);
+            this.panel1.Margin = new System.Windows.Forms.Padding(2);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(880, 500);
+            this.panel1.TabIndex = 0;
+            // 
+            // txt_recover_pwd
+            // 
+            this.txt_recover_pwd.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.txt_recover_pwd.Location = new System.Drawing.Point(300, 150);
+            this.txt_recover_pwd.Margin = new System.Windows.Forms.Padding(2);
+            this.txt_recover_pwd.Name = "txt_recover_pwd";
+            this.txt_recover_pwd.Size = new System.Drawing.Size(280, 26);
+            this.txt_recover_pwd.TabIndex = 0;
+            this.txt_recover_pwd.UseSystemPasswordChar = true;
+            // 
+            // btn_recover_login
+            // 
+            this.btn_recover_login.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(199)))), ((int)(((byte)(21)))), ((int)(((byte)(133)))));
+            this.btn_recover_login.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btn_recover_login.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btn_recover_login.ForeColor = System.Drawing.Color.White;
+            this.btn_recover_login.Location = new System.Drawing.Point(372, 195);
+            this.btn_recover_login.Margin = new System.Windows.Forms.Padding(2);
+            this.btn_recover_login.Name = "btn_recover_login";
+            this.btn_recover_login.Size = new System.Drawing.Size(135, 33);
+            this.btn_recover_login.TabIndex = 1;
+            this.btn_recover_login.Text = "Login";
+            this.btn_recover_login.UseVisualStyleBackColor = false;
+            this.btn_recover_login.Click += new System.EventHandler(this.btn_recover_login_Click);
+            // 
             // SolbeLorForm
             // 
             this.AcceptButton = this.btnAuthentication;
@@ -708,6 +1231,16 @@ namespace FensaNo
             this.obsato_default_tab.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picqr)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picserverstatus)).EndInit();
+            this.qrpanel.ResumeLayout(false);
+            this.qrpanel.PerformLayout();
+            this.tryOtherOption.ResumeLayout(false);
+            this.tryoutPanel.ResumeLayout(false);
+            this.processotherauthpanel.ResumeLayout(false);
+            this.processotherauthpanel.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictryotherqr)).EndInit();
+            this.Recover_Login.ResumeLayout(false);
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
             this.ResumeLayout(false);
 
         }

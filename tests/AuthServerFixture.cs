@@ -18,17 +18,27 @@ namespace QuavaBex.Tests
         public const string SettingsFile = "C:\\Obsato.json";
 
         private readonly StringWriter outbox = new StringWriter();
-        private readonly AuthServer.Server server;
+        private readonly int port;
+        private AuthServer.Server server;
 
         public AuthServerFixture()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             server = new AuthServer.Server("users.json", outbox);
             server.Start(port);
             WriteSettings(port);
+        }
+
+        /// <summary>Starts the server again from the sample users, forgetting what earlier tests changed
+        /// (a grid PIN set through the dialog).</summary>
+        public void Restart()
+        {
+            server.Stop();
+            server = new AuthServer.Server("users.json", outbox);
+            server.Start(port);
         }
 
         public static void WriteSettings(int port)

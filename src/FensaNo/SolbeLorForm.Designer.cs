@@ -230,7 +230,7 @@ namespace FensaNo
             // 
             this.lblpreferredauthQRDisplay.AutoSize = true;
             this.lblpreferredauthQRDisplay.ForeColor = System.Drawing.Color.Red;
-            this.lblpreferredauthQRDisplay.Location = new System.Drawing.Point(208, 83);
+            this.lblpreferredauthQRDisplay.Location = new System.Drawing.Point(85, 242);
             this.lblpreferredauthQRDisplay.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lblpreferredauthQRDisplay.MaximumSize = new System.Drawing.Size(260, 0);
             this.lblpreferredauthQRDisplay.Name = "lblpreferredauthQRDisplay";
@@ -309,7 +309,7 @@ namespace FensaNo
             // txtprefferdauth_resp
             // 
             this.txtprefferdauth_resp.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.txtprefferdauth_resp.Location = new System.Drawing.Point(202, 113);
+            this.txtprefferdauth_resp.Location = new System.Drawing.Point(240, 265);
             this.txtprefferdauth_resp.Margin = new System.Windows.Forms.Padding(2);
             this.txtprefferdauth_resp.MaxLength = 11;
             this.txtprefferdauth_resp.Name = "txtprefferdauth_resp";
@@ -1073,7 +1073,7 @@ namespace FensaNo
             // 
             this.lbltryothergridpin.AutoSize = true;
             this.lbltryothergridpin.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lbltryothergridpin.Location = new System.Drawing.Point(140, 293);
+            this.lbltryothergridpin.Location = new System.Drawing.Point(125, 293);
             this.lbltryothergridpin.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lbltryothergridpin.Name = "lbltryothergridpin";
             this.lbltryothergridpin.Size = new System.Drawing.Size(70, 17);
@@ -1085,7 +1085,7 @@ namespace FensaNo
             // 
             this.lbltryotherxdigit.AutoSize = true;
             this.lbltryotherxdigit.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lbltryotherxdigit.Location = new System.Drawing.Point(140, 348);
+            this.lbltryotherxdigit.Location = new System.Drawing.Point(125, 348);
             this.lbltryotherxdigit.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lbltryotherxdigit.Name = "lbltryotherxdigit";
             this.lbltryotherxdigit.Size = new System.Drawing.Size(73, 17);

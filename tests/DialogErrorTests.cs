@@ -52,7 +52,7 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("reject", form =>
             {
                 form.Tab("obsato_default_tab");
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
             });
 
             Assert.Equal(new[] { "AUTH_REJECTED" }, messages);
@@ -65,9 +65,9 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("potpsms", form =>
             {
                 Assert.Equal(6, server.Delivered("OTP", "potpsms", "code").Length);
-                form.Type("txtprefferdauth_resp", "0");
+                form.UserType("txtprefferdauth_resp", "0");
                 form.Tab("obsato_default_tab");
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
             });
 
             Assert.Equal(new[] { "INVALID_OTP" }, messages);
@@ -82,16 +82,17 @@ namespace QuavaBex.Tests
             {
                 return form =>
                 {
-                    form.Type("txtprefferdauth_resp", pin);
-                    form.Type("txtprefferdxdigit_resp", xDigit);
+                    form.Tab("obsato_prefauth_tab");
+                    form.UserType("txtprefferdauth_resp", pin);
+                    form.UserType("txtprefferdxdigit_resp", xDigit);
                     form.Tab("obsato_default_tab");
-                    form.Press("btnAuthentication");
+                    form.UserClick("btnAuthentication");
                 };
             }
 
             var (results, messages) = Dialog.Open("nogrid",
                 Try("", "7"), Try("123", "7"), Try("1234", "12"), Try("12a4", "7"), Try("1234", "x"),
-                form => form.Press("btnCancel"));
+                form => form.UserClick("btnCancel"));
 
             Assert.Equal(new[]
             {
@@ -110,8 +111,8 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("alice", form =>
             {
                 form.Tab("Recover_Login");
-                form.Type("txt_recover_pwd", "recover124");
-                form.Press("btn_recover_login");
+                form.UserType("txt_recover_pwd", "recover124");
+                form.UserClick("btn_recover_login");
             });
 
             Assert.Equal(new[] { "Invalid Recover Password from ObsaTo. Contact your Administrator !!!" }, messages);

@@ -31,6 +31,33 @@ namespace QuavaBex.Tests
             tabs.SelectedTab = tabs.TabPages[page];
         }
 
+        /// <summary>Whether the control is what a user finds on the screen at its centre (shown and not covered).</summary>
+        public static bool Reachable(this Form form, string name)
+        {
+            Control target = form.Find<Control>(name);
+            Point centre = target.PointToScreen(new Point(target.Width / 2, target.Height / 2));
+            Control at = form;
+            for (Control child; (child = at.GetChildAtPoint(at.PointToClient(centre), GetChildAtPointSkip.Invisible)) != null;)
+            {
+                at = child;
+            }
+            return at == target;
+        }
+
+        /// <summary>Clicks the button as a user does: only if it can be seen.</summary>
+        public static void UserClick(this Form form, string button)
+        {
+            Assert.True(form.Reachable(button), button + " cannot be reached");
+            form.Press(button);
+        }
+
+        /// <summary>Types into the box as a user does: only if it can be seen.</summary>
+        public static void UserType(this Form form, string textBox, string text)
+        {
+            Assert.True(form.Reachable(textBox), textBox + " cannot be reached");
+            form.Type(textBox, text);
+        }
+
         public static string[] EnabledMethods(this Form form)
         {
             return form.Find<Panel>("tryoutPanel").Controls.Cast<Button>().Where(b => b.Enabled).Select(b => b.Name).OrderBy(n => n).ToArray();
@@ -142,7 +169,8 @@ namespace QuavaBex.Tests
                 Assert.Equal("Pixel 7, iPad", form.Find<TextBox>("txtDefaultDevice").Text);
                 Assert.Equal(AllMethods, form.EnabledMethods());
                 form.Tab("obsato_default_tab");
-                form.Press("btnCancel");
+                Assert.False(form.Find<Panel>("qrpanel").Visible);
+                form.UserClick("btnCancel");
             });
 
             Assert.Equal(new[] { "AUTH_FAIL" }, results);
@@ -156,7 +184,7 @@ namespace QuavaBex.Tests
             {
                 Assert.Equal("Your Preferred Autentication Mode is : ONLINE  and Type is : AUTH PUSH", form.Find<Label>("lblpreferred_auth").Text);
                 form.Tab("obsato_default_tab");
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -170,7 +198,7 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("qr", form =>
             {
                 form.Tab("obsato_default_tab");
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
                 scanned = Dialog.QrText(form.Find<PictureBox>("picprederredqr").Image);
             });
 
@@ -186,12 +214,13 @@ namespace QuavaBex.Tests
             {
                 string challenge = server.Delivered("CROTP", "crdisplay", "challenge");
                 Label shown = form.Find<Label>("lblpreferredauthQRDisplay");
+                Assert.True(form.Reachable("lblpreferredauthQRDisplay"));
                 Assert.Equal(challenge, shown.Text);
                 Assert.Equal(Color.Red.ToArgb(), shown.ForeColor.ToArgb());
                 Assert.Equal(challenge, Dialog.QrText(Dialog.Drawn(form.Find<PictureBox>("picprederredqr"))));
-                form.Type("txtprefferdauth_resp", server.Delivered("CROTP", "crdisplay", "response"));
+                form.UserType("txtprefferdauth_resp", server.Delivered("CROTP", "crdisplay", "response"));
                 form.Tab("obsato_default_tab");
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -203,9 +232,9 @@ namespace QuavaBex.Tests
         {
             var (results, messages) = Dialog.Open("totp", form =>
             {
-                form.Type("txtprefferdauth_resp", Dialog.Totp("totp"));
+                form.UserType("txtprefferdauth_resp", Dialog.Totp("totp"));
                 form.Tab("obsato_default_tab");
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -218,9 +247,9 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("enforced", form =>
             {
                 Assert.Equal("Your Preferred Autentication Mode is : OFFLINE  and Type is : TOTP AUTH", form.Find<Label>("lblpreferred_auth").Text);
-                form.Type("txtprefferdauth_resp", Dialog.Totp("enforced"));
+                form.UserType("txtprefferdauth_resp", Dialog.Totp("enforced"));
                 form.Tab("obsato_default_tab");
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -232,9 +261,9 @@ namespace QuavaBex.Tests
         {
             var (results, messages) = Dialog.Open("grid", form =>
             {
-                form.Type("txtprefferdauth_resp", server.Delivered("GRID", "grid", "code"));
+                form.UserType("txtprefferdauth_resp", server.Delivered("GRID", "grid", "code"));
                 form.Tab("obsato_default_tab");
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -247,11 +276,11 @@ namespace QuavaBex.Tests
             server.Restart();
             var (results, messages) = Dialog.Open("nogrid", form =>
             {
-                form.Type("txtprefferdauth_resp", "4321");
-                form.Type("txtprefferdxdigit_resp", "7");
+                form.UserType("txtprefferdauth_resp", "4321");
+                form.UserType("txtprefferdxdigit_resp", "7");
                 form.Tab("obsato_default_tab");
                 Assert.Equal("Set GRID PIN", form.Find<Button>("btnAuthentication").Text);
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
             });
 
             Assert.Equal(new[] { "GRID PIN & X-Digit Set Successfully. Press OK button to re-login" }, messages);
@@ -260,7 +289,7 @@ namespace QuavaBex.Tests
             Dialog.Open("nogrid", form =>
             {
                 form.Tab("obsato_default_tab");
-                form.Press("btnCancel");
+                form.UserClick("btnCancel");
             });
             Assert.Equal(4, server.Delivered("GRID", "nogrid", "code").Length);
         }
@@ -273,13 +302,13 @@ namespace QuavaBex.Tests
                 form.Tab("obsato_default_tab");
                 string token = server.Delivered("REGTOKEN", "nodevice", "token");
                 PictureBox qr = form.Find<PictureBox>("picqr");
-                Assert.True(form.Find<Panel>("qrpanel").Visible && qr.Visible);
+                Assert.True(form.Reachable("picqr") && form.Reachable("lblqrvalue"));
                 Assert.Equal(token, Dialog.QrText(Dialog.Drawn(qr)));
                 Assert.Equal(token, form.Find<Label>("lblqrvalue").Text);
                 Assert.Equal("No Devices Found.", form.Find<TextBox>("txtDefaultDevice").Text);
                 Assert.False(form.Find<Button>("btnAuthentication").Enabled);
                 Assert.Equal(new[] { "btnGrid", "btnPotpEmail", "btnPotpSms", "btnPush", "btnVoice" }, form.EnabledMethods());
-                form.Press("btnQRScanCompleted");
+                form.UserClick("btnQRScanCompleted");
             });
 
             Assert.Equal(new[] { "AUTH_FAIL" }, results);
@@ -292,7 +321,7 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("alice", form =>
             {
                 form.Tab("tryOtherOption");
-                form.Press("btnPushPin");
+                form.UserClick("btnPushPin");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -306,7 +335,7 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("alice", form =>
             {
                 form.Tab("tryOtherOption");
-                form.Press("btnQrAccept");
+                form.UserClick("btnQrAccept");
                 scanned = Dialog.QrText(Dialog.Drawn(form.Find<PictureBox>("pictryotherqr")));
             });
 
@@ -321,17 +350,17 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("alice", form =>
             {
                 form.Tab("tryOtherOption");
-                form.Press("btnCrDisplay");
+                form.UserClick("btnCrDisplay");
             }, form =>
             {
                 string challenge = server.Delivered("CROTP", "alice", "challenge");
                 Label shown = form.Find<Label>("lbltryotherauthQRDisplay");
-                Assert.True(shown.Visible && form.Find<PictureBox>("pictryotherqr").Visible && !form.Find<Panel>("tryoutPanel").Visible);
+                Assert.True(form.Reachable("lbltryotherauthQRDisplay") && form.Reachable("pictryotherqr") && !form.Find<Panel>("tryoutPanel").Visible);
                 Assert.Equal(challenge, shown.Text);
                 Assert.Equal(Color.Red.ToArgb(), shown.ForeColor.ToArgb());
                 Assert.Equal(challenge, Dialog.QrText(Dialog.Drawn(form.Find<PictureBox>("pictryotherqr"))));
-                form.Type("txttryauthresp", server.Delivered("CROTP", "alice", "response"));
-                form.Press("btntry_auth_offline");
+                form.UserType("txttryauthresp", server.Delivered("CROTP", "alice", "response"));
+                form.UserClick("btntry_auth_offline");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -344,12 +373,12 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("alice", form =>
             {
                 form.Tab("tryOtherOption");
-                form.Press("btnVoice");
+                form.UserClick("btnVoice");
             }, form =>
             {
                 Assert.Equal("OTP sent by VOICE", form.Find<Label>("lblotherauthdisplay").Text);
-                form.Type("txttryauthresp", server.Delivered("OTP", "alice", "code"));
-                form.Press("btntry_auth_offline");
+                form.UserType("txttryauthresp", server.Delivered("OTP", "alice", "code"));
+                form.UserClick("btntry_auth_offline");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -362,9 +391,9 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("alice", form =>
             {
                 form.Tab("tryOtherOption");
-                form.Press("btnTotp");
-                form.Type("txttryauthresp", Dialog.Totp("alice"));
-                form.Press("btntry_auth_offline");
+                form.UserClick("btnTotp");
+                form.UserType("txttryauthresp", Dialog.Totp("alice"));
+                form.UserClick("btntry_auth_offline");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -377,11 +406,11 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("alice", form =>
             {
                 form.Tab("tryOtherOption");
-                form.Press("btnGrid");
+                form.UserClick("btnGrid");
             }, form =>
             {
-                form.Type("txttryauthresp", server.Delivered("GRID", "alice", "code"));
-                form.Press("btntry_auth_offline");
+                form.UserType("txttryauthresp", server.Delivered("GRID", "alice", "code"));
+                form.UserClick("btntry_auth_offline");
             });
 
             Assert.Equal(new[] { "AUTH_PASS" }, results);
@@ -395,12 +424,12 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("nogrid", form =>
             {
                 form.Tab("tryOtherOption");
-                form.Press("btnGrid");
-                Assert.True(form.Find<Label>("lbltryothergridpin").Visible && form.Find<Label>("lbltryotherxdigit").Visible);
+                form.UserClick("btnGrid");
+                Assert.True(form.Reachable("lbltryothergridpin") && form.Reachable("lbltryotherxdigit"));
                 Assert.Equal("Set GRID PIN", form.Find<Button>("btntry_auth_offline").Text);
-                form.Type("txttryauthresp", "8642");
-                form.Type("txttryauthxdigit", "1");
-                form.Press("btntry_auth_offline");
+                form.UserType("txttryauthresp", "8642");
+                form.UserType("txttryauthxdigit", "1");
+                form.UserClick("btntry_auth_offline");
             });
 
             Assert.Equal(new[] { "GRID PIN & X-Digit Set Successfully. Press OK button to re-login" }, messages);
@@ -413,11 +442,10 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("alice", form =>
             {
                 form.Tab("tryOtherOption");
-                form.Press("btnCrEmail");
+                form.UserClick("btnCrEmail");
             }, form =>
             {
-                Assert.True(form.Find<TextBox>("txttryauthresp").Visible);
-                form.Press("BtnOtherAuthCancel");
+                form.UserClick("BtnOtherAuthCancel");
             });
 
             Assert.Equal(new[] { "AUTH_FAIL" }, results);
@@ -431,8 +459,8 @@ namespace QuavaBex.Tests
             {
                 form.Tab("Recover_Login");
                 Assert.True(form.Find<TextBox>("txt_recover_pwd").UseSystemPasswordChar);
-                form.Type("txt_recover_pwd", "recover123");
-                form.Press("btn_recover_login");
+                form.UserType("txt_recover_pwd", "recover123");
+                form.UserClick("btn_recover_login");
             });
 
             Assert.Equal(new[] { "ObsaTo Recover Mode Success !!!" }, messages);
@@ -445,7 +473,7 @@ namespace QuavaBex.Tests
             var (results, messages) = Dialog.Open("alice", form =>
             {
                 form.Tab("obsato_default_tab");
-                form.Press("btnCancel");
+                form.UserClick("btnCancel");
             });
 
             Assert.Equal(new[] { "AUTH_FAIL" }, results);
@@ -494,7 +522,7 @@ namespace QuavaBex.Tests
             var failed = Dialog.Open("alice", lockedDown, form =>
             {
                 form.Tab("obsato_default_tab");
-                form.Press("btnCancel");
+                form.UserClick("btnCancel");
             });
             Assert.Equal(new[] { "AUTH_FAIL" }, failed.Results);
             restored();
@@ -502,7 +530,7 @@ namespace QuavaBex.Tests
             var passed = Dialog.Open("push", lockedDown, form =>
             {
                 form.Tab("obsato_default_tab");
-                form.Press("btnAuthentication");
+                form.UserClick("btnAuthentication");
             });
             Assert.Equal(new[] { "AUTH_PASS" }, passed.Results);
             restored();

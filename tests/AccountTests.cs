@@ -1,0 +1,177 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security;
+using System.Windows.Forms;
+using CyLock.CredentialProvider;
+using FensaNo;
+using Xunit;
+
+namespace QuavaBex.Tests
+{
+    /// <summary>
+    /// Sign in (P5), change password (P6) and the reset link (P7) through a tile as LogonUI drives
+    /// it, on the account store stand-in (a temporary file named by STUB_ACCOUNTS), with the MFA
+    /// dialog passed or failed as a user does: "push" accepts the push sent by Authenticate,
+    /// "reject" rejects it, the recovery password passes, Cancel fails. And the processor id (M13).
+    /// </summary>
+    [Collection("AuthServer")]
+    public class AccountTests : IDisposable
+    {
+        private readonly string store = Path.GetTempFileName();
+
+        public AccountTests()
+        {
+            File.WriteAllLines(store, new[] { "alice:alice123", "push:push123", "reject:reject123" });
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", store);
+        }
+
+        public void Dispose()
+        {
+            File.Delete(store);
+        }
+
+        private static readonly Action<Form> Authenticate = f => { f.Tab("obsato_default_tab"); f.UserClick("btnAuthentication"); };
+        private static readonly Action<Form> Cancel = f => { f.Tab("obsato_default_tab"); f.UserClick("btnCancel"); };
+        private static readonly Action<Form> Recover = f => { f.Tab("Recover_Login"); f.UserType("txt_recover_pwd", "recover123"); f.UserClick("btn_recover_login"); };
+
+        // The user's tile of the scenario with the user name and passwords typed in.
+        private static CredentialTile Tile(UsageScenario scenario, string user, params string[] passwords)
+        {
+            CredentialTile tile = ProviderTests.Tiles(scenario).Last();
+            tile.Controls.GetControl<TextboxControl>("UsernameField").Text = user;
+            string[] fields = { "PasswordField", "NewPasswordField", "ConfirmPasswordField" };
+            for (int i = 0; i < passwords.Length; i++)
+            {
+                var password = new SecureString();
+                passwords[i].ToList().ForEach(password.AppendChar);
+                tile.Controls.GetControl<SecurePasswordTextboxControl>(fields[i]).Password = password;
+            }
+            return tile;
+        }
+
+        private static CredentialResponseBase Submit(CredentialTile tile, params Action<Form>[] steps)
+        {
+            CredentialResponseBase response = null;
+            Ui.Run(() => response = tile.Submit(), steps);
+            return response;
+        }
+
+        private string[] Accounts => File.ReadAllLines(store);
+
+        // P5 sign in
+
+        [Fact]
+        public void SignInWithTheRightPasswordAndMfaPassedSucceeds()
+        {
+            var response = (CredentialResponseSecure)Submit(Tile(UsageScenario.Logon, "push", "push123"), Authenticate);
+
+            Assert.True(response.IsSuccess);
+            Assert.Equal("CyLock MFA - Authentication Success.", response.StatusText);
+            Assert.Equal("push", response.Username);
+            Assert.Equal(Environment.MachineName, response.Domain);
+            Assert.Equal("push123", new NetworkCredential("", response.Password).Password);
+        }
+
+        [Fact]
+        public void SignInWithAWrongPasswordIsRefusedWithoutMfa()
+        {
+            var response = Submit(Tile(UsageScenario.Logon, "push", "push124"));
+
+            Assert.False(response.IsSuccess);
+            Assert.Equal("Invalid Credentials / User locked !!", response.StatusText);
+        }
+
+        [Fact]
+        public void SignInWithMfaFailedIsRejected()
+        {
+            var response = Submit(Tile(UsageScenario.Logon, "reject", "reject123"), Authenticate);
+
+            Assert.False(response.IsSuccess);
+            Assert.Equal("CyLock MFA -Authentication Rejected.", response.StatusText);
+        }
+
+        // P6 change password
+
+        [Fact]
+        public void ChangePasswordWithMfaPassedWritesTheNewPassword()
+        {
+            var response = Submit(Tile(UsageScenario.ChangePassword, "push", "push123", "new456", "new456"), Authenticate);
+
+            Assert.True(response.IsSuccess);
+            Assert.Equal("Password Changed Successfully.", response.StatusText);
+            Assert.Contains("push:new456", Accounts);
+        }
+
+        [Fact]
+        public void ChangePasswordWithAWrongOldPasswordIsRefused()
+        {
+            var response = Submit(Tile(UsageScenario.ChangePassword, "push", "push124", "new456", "new456"));
+
+            Assert.Equal("Invalid OLD Password.", response.StatusText);
+            Assert.Contains("push:push123", Accounts);
+        }
+
+        [Fact]
+        public void ChangePasswordWithNewAndConfirmDifferingIsRefused()
+        {
+            var response = Submit(Tile(UsageScenario.ChangePassword, "push", "push123", "new456", "new457"));
+
+            Assert.Equal("New Password and Confirm Password Should Match.", response.StatusText);
+            Assert.Contains("push:push123", Accounts);
+        }
+
+        [Fact]
+        public void ChangePasswordWithMfaCancelledKeepsTheOldPassword()
+        {
+            var response = Submit(Tile(UsageScenario.ChangePassword, "push", "push123", "new456", "new456"), Cancel);
+
+            Assert.False(response.IsSuccess);
+            Assert.Equal("CyLock MFA - Authentication Failed.", response.StatusText);
+            Assert.Contains("push:push123", Accounts);
+        }
+
+        // P7 reset link
+
+        [Fact]
+        public void ResetLinkAfterMfaSetsTheTypedPassword()
+        {
+            CredentialTile tile = Tile(UsageScenario.Logon, "push");
+
+            var messages = Ui.Run(tile.Controls.GetControl<CommandLinkControl>("CommandLinkUsername").OnClick,
+                Authenticate,
+                f => { f.UserType("txtResetPwd", "reset789"); f.UserClick("btnResetPwd"); });
+
+            Assert.Equal(new[] { "CyLock MFA - Password changed successfully." }, messages);
+            Assert.Contains("push:reset789", Accounts);
+        }
+
+        [Fact]
+        public void ResetWithAnEmptyPasswordShowsItsMessage()
+        {
+            CredentialTile tile = Tile(UsageScenario.Logon, "push");
+
+            var messages = Ui.Run(tile.Controls.GetControl<CommandLinkControl>("CommandLinkUsername").OnClick,
+                Recover,
+                f => f.UserClick("btnResetPwd"),
+                f => f.Close());
+
+            Assert.Equal(new[] { "ObsaTo Recover Mode Success !!!", "CyLock MFA - Invalid Password." }, messages);
+            Assert.Contains("push:push123", Accounts);
+        }
+
+        // M13 processor id
+
+        [Fact]
+        public void ProcessorIdIsTheMachinesProcessor()
+        {
+            string modelName = File.ReadLines("/proc/cpuinfo").First(l => l.StartsWith("model name"));
+
+            using (var form = new SolbeLorForm("push"))
+            {
+                Assert.Equal(modelName.Split(new[] { ':' }, 2)[1].Trim(), form.GetProcessorId());
+            }
+        }
+    }
+}

@@ -132,6 +132,17 @@ namespace QuavaBex.Tests
             Assert.Contains("push:push123", Accounts);
         }
 
+        [Fact]
+        public void ChangePasswordFailsWhenThePasswordChangedElsewhereDuringMfa()
+        {
+            Action<Form> changedElsewhere = f => File.WriteAllLines(store, new[] { "push:other789" });
+            var response = Submit(Tile(UsageScenario.ChangePassword, "push", "push123", "new456", "new456"), changedElsewhere, Authenticate);
+
+            Assert.False(response.IsSuccess);
+            Assert.Equal("Unable To Change Password.", response.StatusText);
+            Assert.Contains("push:other789", Accounts);
+        }
+
         // P7 reset link
 
         [Fact]

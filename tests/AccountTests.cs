@@ -177,11 +177,18 @@ namespace QuavaBex.Tests
         [Fact]
         public void ProcessorIdIsTheMachinesProcessor()
         {
-            string modelName = File.ReadLines("/proc/cpuinfo").First(l => l.StartsWith("model name"));
+            string[] block = File.ReadAllText("/proc/cpuinfo").Split(new[] { "\n\n" }, StringSplitOptions.None)
+                .First(b => b.StartsWith("processor")).Split('\n');
+            string Field(string name) => block.First(l => l.StartsWith(name)).Split(new[] { ':' }, 2)[1].Trim();
+            string processor = block.Any(l => l.StartsWith("model name"))
+                ? Field("model name")
+                : string.Join(" ", Field("CPU implementer"), Field("CPU variant"), Field("CPU part"), Field("CPU revision"));
 
             using (var form = new SolbeLorForm("push"))
             {
-                Assert.Equal(modelName.Split(new[] { ':' }, 2)[1].Trim(), form.GetProcessorId());
+                string processorId = form.GetProcessorId();
+                Assert.NotEmpty(processorId);
+                Assert.Equal(processor, processorId);
             }
         }
     }

@@ -1,11 +1,15 @@
 // Stand-in for the .NET Framework's System.Management (WMI; Mono's throws NotImplementedException):
 // only what the MFA dialog calls to read the processor id of WMI's Win32_Processor class. Each
-// processor block of /proc/cpuinfo is one instance; its ProcessorId is that block's "model name"
-// field (e.g. "Intel(R) Xeon(R) Processor"), the line that names the processor.
+// processor block of /proc/cpuinfo (blocks are separated by a blank line and start with "processor")
+// is one instance. Its ProcessorId is that block's "model name" field (e.g. "Intel(R) Xeon(R)
+// Processor", x86); where the block has none (64-bit Arm), it is the identification Arm kernels print
+// instead: the values of "CPU implementer", "CPU variant", "CPU part" and "CPU revision", in that
+// order, joined by single spaces (e.g. "0x41 0x3 0xd0c 1").
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace System.Management
 {
@@ -18,13 +22,24 @@ namespace System.Management
         public ManagementObjectCollection GetInstances()
         {
             var processors = new List<ManagementObject>();
-            foreach (string line in File.ReadAllLines("/proc/cpuinfo"))
+            foreach (string block in Regex.Split(File.ReadAllText("/proc/cpuinfo").Trim(), @"\n\s*\n"))
             {
-                string[] field = line.Split(new[] { ':' }, 2);
-                if (field[0].Trim() == "model name")
+                if (!block.StartsWith("processor"))
                 {
-                    processors.Add(new ManagementObject(field[1].Trim()));
+                    continue;
                 }
+                var fields = new Dictionary<string, string>();
+                foreach (string line in block.Split('\n'))
+                {
+                    string[] field = line.Split(new[] { ':' }, 2);
+                    if (field.Length == 2)
+                    {
+                        fields[field[0].Trim()] = field[1].Trim();
+                    }
+                }
+                processors.Add(new ManagementObject(fields.TryGetValue("model name", out string modelName)
+                    ? modelName
+                    : string.Join(" ", new[] { "CPU implementer", "CPU variant", "CPU part", "CPU revision" }.Select(name => fields[name]))));
             }
             return new ManagementObjectCollection(processors);
         }

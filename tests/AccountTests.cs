@@ -148,14 +148,19 @@ namespace QuavaBex.Tests
         [Fact]
         public void ResetLinkAfterMfaSetsTheTypedPassword()
         {
-            CredentialTile tile = Tile(UsageScenario.Logon, "push");
+            File.AppendAllLines(store, new[] { "CORP\\push:corp123" });
+            foreach (string user in new[] { "push", "CORP\\push" })
+            {
+                CredentialTile tile = Tile(UsageScenario.Logon, user);
 
-            var messages = Ui.Run(tile.Controls.GetControl<CommandLinkControl>("CommandLinkUsername").OnClick,
-                Authenticate,
-                f => { f.UserType("txtResetPwd", "reset789"); f.UserClick("btnResetPwd"); });
+                var messages = Ui.Run(tile.Controls.GetControl<CommandLinkControl>("CommandLinkUsername").OnClick,
+                    Authenticate,
+                    f => { f.UserType("txtResetPwd", user + "789"); f.UserClick("btnResetPwd"); });
 
-            Assert.Equal(new[] { "CyLock MFA - Password changed successfully." }, messages);
-            Assert.Contains("push:reset789", Accounts);
+                Assert.Equal(new[] { "CyLock MFA - Password changed successfully." }, messages);
+            }
+            // The domain user's account is the domain's, not the local one of the same name.
+            Assert.Equal(new[] { "alice:alice123", "push:push789", "reject:reject123", "CORP\\push:CORP\\push789" }, Accounts);
         }
 
         [Fact]

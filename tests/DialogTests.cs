@@ -127,33 +127,17 @@ namespace QuavaBex.Tests
         {
             string settings = File.ReadAllText(AuthServerFixture.SettingsFile);
             File.Delete(AuthServerFixture.SettingsFile);
-            var results = new List<string>();
-            Exception thrown = null;
-            List<string> messages;
             try
             {
-                messages = Ui.Run(() =>
-                {
-                    try
-                    {
-                        CyLockCP.PerformMFA("alice", results.Add);
-                    }
-                    catch (Exception ex)
-                    {
-                        thrown = ex;
-                    }
-                });
+                var (results, messages) = Dialog.Open("alice");
+
+                Assert.Equal(new[] { "ObsaTo Configuration File Not Found" }, messages);
+                Assert.Equal(new[] { "AUTH_FAIL" }, results);
             }
             finally
             {
                 File.WriteAllText(AuthServerFixture.SettingsFile, settings);
             }
-
-            Assert.Equal(new[] { "ObsaTo Configuration File Not Found" }, messages);
-            // The constructor's logoff closes the form before it has a handle, which disposes it,
-            // so ShowDialog throws (the first commit's behaviour); the callback is not set yet.
-            Assert.IsType<ObjectDisposedException>(thrown);
-            Assert.DoesNotContain("AUTH_PASS", results);
         }
 
         [Fact]
@@ -316,6 +300,21 @@ namespace QuavaBex.Tests
         }
 
         [Fact]
+        public void WithoutADeviceTheEnforcedMethodIsStarted()
+        {
+            var (results, messages) = Dialog.Open("nodevenforced", form =>
+            {
+                Assert.Equal("Your Preferred Autentication Mode is : OFFLINE  and Type is : POTP SMS", form.Find<Label>("lblpreferred_auth").Text);
+                Assert.Equal(6, server.Delivered("OTP", "nodevenforced", "code").Length);
+                form.Tab("obsato_default_tab");
+                form.UserClick("btnCancel");
+            });
+
+            Assert.Equal(new[] { "AUTH_FAIL" }, results);
+            Assert.Empty(messages);
+        }
+
+        [Fact]
         public void TryOtherPushPasses()
         {
             var (results, messages) = Dialog.Open("alice", form =>
@@ -331,17 +330,26 @@ namespace QuavaBex.Tests
         [Fact]
         public void TryOtherQrPushShowsTheServersPayloadAndPasses()
         {
-            string scanned = null;
-            var (results, messages) = Dialog.Open("alice", form =>
+            foreach (string button in new[] { "btnQrAccept", "btnQrPin", "btnQrBio" })
             {
-                form.Tab("tryOtherOption");
-                form.UserClick("btnQrAccept");
-                scanned = Dialog.QrText(Dialog.Drawn(form.Find<PictureBox>("pictryotherqr")));
-            });
+                string scanned = null;
+                bool painted = false, paintedBeforeTheScan = false;
+                var (results, messages) = Dialog.Open("alice", form =>
+                {
+                    PictureBox qr = form.Find<PictureBox>("pictryotherqr");
+                    qr.Paint += (s, e) => painted |= qr.Image != null;
+                    form.Tab("tryOtherOption");
+                    form.UserClick(button);
+                    // The click returns after the validation, which waits for the phone to scan the QR painted before it.
+                    paintedBeforeTheScan = painted;
+                    scanned = Dialog.QrText(Dialog.Drawn(qr));
+                });
 
-            Assert.Contains("\"uid_sp\":\"alice\"", scanned);
-            Assert.Equal(new[] { "AUTH_PASS" }, results);
-            Assert.Empty(messages);
+                Assert.True(paintedBeforeTheScan, button);
+                Assert.Contains("\"uid_sp\":\"alice\"", scanned);
+                Assert.Equal(new[] { "AUTH_PASS" }, results);
+                Assert.Empty(messages);
+            }
         }
 
         [Fact]

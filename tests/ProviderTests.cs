@@ -33,6 +33,7 @@ namespace QuavaBex.Tests
             Assert.Equal("Sign in to: TESTPC", tile.Controls.GetControl<SmallLabelControl>("SigninLabel").Label);
             Assert.Equal(FieldState.DisplayInSelectedTileOnly, tile.Controls.GetControl<SmallLabelControl>("InfoLabel").State);
             Assert.Equal(FieldState.Disabled, tile.Controls.GetControl<TextboxControl>("UsernameField").State);
+            Assert.Equal(FieldState.DisplayInSelectedTileOnly, Tiles(UsageScenario.Logon).First().Controls.GetControl<TextboxControl>("UsernameField").State);
             Assert.Equal("bob", tile.Controls.GetControl<TextboxControl>("UsernameField").Text);
             Assert.Same(tile.Controls.GetControl<SecurePasswordTextboxControl>("PasswordField"), tile.Controls.GetControl<SubmitButtonControl>("SubmitButton").AdjacentControl);
         }
@@ -59,7 +60,7 @@ namespace QuavaBex.Tests
             Assert.Equal("Type TESTPC\\local user name to\nsign in to this PC only (not a domain).", help.Label);
             Assert.Equal(FieldState.Hidden, help.State);
             Assert.Equal(FieldState.Hidden, generic.Controls.GetControl<SmallLabelControl>("HowDoISigninLabel").State);
-            Assert.Equal(FieldState.Hidden, generic.Controls.GetControl<TextboxControl>("UsernameField").State);
+            Assert.Equal(FieldState.DisplayInSelectedTileOnly, generic.Controls.GetControl<TextboxControl>("UsernameField").State);
             Assert.Equal(FieldState.Disabled, user.Controls.GetControl<TextboxControl>("UsernameField").State);
         }
 

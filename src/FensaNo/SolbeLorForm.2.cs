@@ -291,17 +291,18 @@ namespace FensaNo
                         // The Base64 round trip returns exactly the same bytes, so img is the PNG
                         // just written.
                         var img = System.Convert.FromBase64String(System.Convert.ToBase64String(bytes));
-                        // The picture box is made visible before the image is assigned, so the QR
-                        // code appears as soon as the Image property is set.
+                        // The picture box is made visible before the image is assigned.
                         pictryotherqr.Visible = true;
                         pictryotherqr.Show();
                         using (MemoryStream ms = new MemoryStream(img, 0, img.Length))
+                        using (System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true))
                         {
                             // Passing true lets GDI+ use the color management data embedded in the
                             // PNG.
-                            System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true);
-                            pictryotherqr.Image = returnImage;
+                            pictryotherqr.Image = new Bitmap(returnImage);
                         }
+                        // Painted now, as the validation below holds this thread until the scan.
+                        pictryotherqr.Refresh();
                         // The same transid1 that was sent with DoAuthQRNew is passed here. That
                         // pairs the validation with the QR shown on screen, so both calls must use
                         // this one value.
@@ -429,10 +430,12 @@ namespace FensaNo
                         pictryotherqr.Visible = true;
                         pictryotherqr.Show();
                         using (MemoryStream ms = new MemoryStream(img, 0, img.Length))
+                        using (System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true))
                         {
-                            System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true);
-                            pictryotherqr.Image = returnImage;
+                            pictryotherqr.Image = new Bitmap(returnImage);
                         }
+                        // Painted now, as the validation below holds this thread until the scan.
+                        pictryotherqr.Refresh();
                         string strdouthrespvalidate1 = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, transid1).ToString();
                         if (strdouthrespvalidate1.ToString() == "Response status code does not indicate success: 401 ().")
                         {
@@ -548,10 +551,12 @@ namespace FensaNo
                         pictryotherqr.Visible = true;
                         pictryotherqr.Show();
                         using (MemoryStream ms = new MemoryStream(img, 0, img.Length))
+                        using (System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true))
                         {
-                            System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true);
-                            pictryotherqr.Image = returnImage;
+                            pictryotherqr.Image = new Bitmap(returnImage);
                         }
+                        // Painted now, as the validation below holds this thread until the scan.
+                        pictryotherqr.Refresh();
                         string strdouthrespvalidate1 = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, transid1).ToString();
                         if (strdouthrespvalidate1.ToString() == "Response status code does not indicate success: 401 ().")
                         {
@@ -832,9 +837,9 @@ namespace FensaNo
                         txtotherauthsteps.Visible = true;
                         txtotherauthsteps.Show();
                         using (MemoryStream ms = new MemoryStream(img, 0, img.Length))
+                        using (System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true))
                         {
-                            System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true);
-                            pictryotherqr.Image = returnImage;
+                            pictryotherqr.Image = new Bitmap(returnImage);
                         }
                         lbltryotherauthQRDisplay.Show();
                         // The raw challenge is also shown as text, so the user can type it into

@@ -283,7 +283,7 @@ namespace FensaNo
                 }
 
                 // Validate that the input is a number
-                if (!int.TryParse(giridPin, out _))
+                if (!int.TryParse(giridPin, System.Globalization.NumberStyles.None, null, out _))
                 {
                     MessageBox.Show("PIN must be a numeric value.");
                     return;
@@ -551,6 +551,8 @@ namespace FensaNo
                 // the session is about to log off.
                 WindowsTools.EnableStickyKeys();
                 Common.EnableTaskManager();
+                PerformLogoff();
+                return;
             }
 
             String txtrecoverpwd = this.txt_recover_pwd.Text.ToString();
@@ -560,6 +562,7 @@ namespace FensaNo
                 WindowsTools.EnableStickyKeys();
                 Common.EnableTaskManager();
                 PerformLogoff();
+                return;
             }
 
             // The comparison is ordinal and case-sensitive, so recover_pwd must hold lowercase hex

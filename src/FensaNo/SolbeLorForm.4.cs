@@ -46,17 +46,17 @@ namespace FensaNo
                 if (checkheartbeat.ToString() == "Response status code does not indicate success: 404 (Not Found).")
                 {
                     MessageBox.Show("Unable To Communicate With ObsaTo Authentication Server.");
-
+                    PerformLogoff();
                 }
                 else if (checkheartbeat.ToString() == "Response status code does not indicate success: 401 ().")
                 {
                     MessageBox.Show(checkheartbeat.ToString());
-
+                    PerformLogoff();
                 }
                 else if (checkheartbeat.ToString() == "One or more errors occurred.")
                 {
                     MessageBox.Show(checkheartbeat.ToString());
-
+                    PerformLogoff();
                 }
                 else
                 {
@@ -375,13 +375,12 @@ namespace FensaNo
                                                             picprederredqr.Visible = true;
                                                             picprederredqr.Show();
                                                             using (var ms = new MemoryStream(ccc, 0, ccc.Length))
+                                                            using (Image image = Image.FromStream(ms, true))
                                                             {
                                                                 // GDI+ images loaded from a stream may keep reading
-                                                                // that stream, and this one is disposed as soon as
-                                                                // the block ends; the image assigned here comes from
-                                                                // a stream that is already closed when it is drawn.
-                                                                Image image = Image.FromStream(ms, true);
-                                                                picprederredqr.Image = image;
+                                                                // that stream, which is disposed as soon as the block
+                                                                // ends, so the picture box gets a copy of its own.
+                                                                picprederredqr.Image = new Bitmap(image);
                                                             }
                                                             lblpreferredauthQRDisplay.Show();
                                                             // The raw challenge is shown in red so it can be
@@ -1039,9 +1038,9 @@ namespace FensaNo
                                                             picprederredqr.Visible = true;
                                                             picprederredqr.Show();
                                                             using (var ms = new MemoryStream(ccc, 0, ccc.Length))
+                                                            using (Image image = Image.FromStream(ms, true))
                                                             {
-                                                                Image image = Image.FromStream(ms, true);
-                                                                picprederredqr.Image = image;
+                                                                picprederredqr.Image = new Bitmap(image);
                                                             }
                                                             lblpreferredauthQRDisplay.Show();
                                                             lblpreferredauthQRDisplay.Text = qrdata;
@@ -1497,7 +1496,12 @@ namespace FensaNo
                                             string deviceAliasesString = string.Join(", ", resultData.DevList.Select(d => d.Alias ?? ""));
                                             txtDefaultDevice.Text = deviceAliasesString;
                                         }
-                                        
+                                        if (resultData.EnforceAuthType?.Type == Newtonsoft.Json.Linq.JTokenType.Object)
+                                        {
+                                            SolbeLor.RestEngine.EnforceAuthType enforceAuthTypeObj = resultData.EnforceAuthType.ToObject<SolbeLor.RestEngine.EnforceAuthType>();
+                                            enforceAuthMode = enforceAuthTypeObj.AuthMode;
+                                            enforceAuthType = enforceAuthTypeObj.AuthType;
+                                        }
                                         
                                         // Only the methods that work without a registered device
                                         // are offered here: emailed, texted or voice OTP and grid.
@@ -1856,9 +1860,9 @@ namespace FensaNo
                                                     }
                                                     var ccc = Convert.FromBase64String(Convert.ToBase64String(bbb));
                                                     using (var ms = new MemoryStream(ccc, 0, ccc.Length))
+                                                    using (Image image = Image.FromStream(ms, true))
                                                     {
-                                                        Image image = Image.FromStream(ms, true);
-                                                        picqr.Image = image;
+                                                        picqr.Image = new Bitmap(image);
                                                     }
                                                     lblqrvalue.Show();
                                                     // The token is also shown as text so it can be typed

@@ -103,8 +103,8 @@ namespace FensaNo
             string processorId = string.Empty;
 
             // Get the processor information
-            var processorSearcher = new ManagementClass("Win32_Processor");
-            var processorCollection = processorSearcher.GetInstances();
+            using var processorSearcher = new ManagementClass("Win32_Processor");
+            using var processorCollection = processorSearcher.GetInstances();
 
             // Iterate over each processor
             foreach (var processor in processorCollection)
@@ -148,13 +148,15 @@ namespace FensaNo
             {
                 Console.WriteLine("File not found.");
                 MessageBox.Show("ObsaTo Configuration File Not Found");
-                PerformLogoff();
+                // The form has no handle yet and the caller sets the callback after this, so the
+                // logoff waits until the form loads.
+                Load += (sender, e) => PerformLogoff();
             }
             catch (Exception ex)
             {
                 Console.WriteLine("An error occurred: " + ex.Message);
                 MessageBox.Show("An error occurred:"+ ex.Message.ToString());
-                PerformLogoff();
+                Load += (sender, e) => PerformLogoff();
             }
         }
 
@@ -446,9 +448,9 @@ namespace FensaNo
                             picprederredqr.Visible = true;
                             picprederredqr.Show();
                             using (var ms = new MemoryStream(barcodeBytes, 0, barcodeBytes.Length))
+                            using (Image image = Image.FromStream(ms, true))
                             {
-                                Image image = Image.FromStream(ms, true);
-                                picprederredqr.Image = image;
+                                picprederredqr.Image = new Bitmap(image);
                             }
 
                             string response = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, pushtransid);
@@ -555,9 +557,9 @@ namespace FensaNo
                             picprederredqr.Visible = true;
                             picprederredqr.Show();
                             using (var ms = new MemoryStream(barcodeBytes, 0, barcodeBytes.Length))
+                            using (Image image = Image.FromStream(ms, true))
                             {
-                                Image image = Image.FromStream(ms, true);
-                                picprederredqr.Image = image;
+                                picprederredqr.Image = new Bitmap(image);
                             }
 
                             string response = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, pushtransid);
@@ -664,9 +666,9 @@ namespace FensaNo
                             picprederredqr.Visible = true;
                             picprederredqr.Show();
                             using (var ms = new MemoryStream(barcodeBytes, 0, barcodeBytes.Length))
+                            using (Image image = Image.FromStream(ms, true))
                             {
-                                Image image = Image.FromStream(ms, true);
-                                picprederredqr.Image = image;
+                                picprederredqr.Image = new Bitmap(image);
                             }
 
                             string response = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, pushtransid);
@@ -827,7 +829,7 @@ namespace FensaNo
 
                 // Try parsing PIN as a number
                 int gridxdigitvalueInt;
-                if (!int.TryParse(gridpinvalue, out gridxdigitvalueInt))
+                if (!int.TryParse(gridpinvalue, System.Globalization.NumberStyles.None, null, out gridxdigitvalueInt))
                 {
                     MessageBox.Show("PIN must be a numeric value.");
                     return;

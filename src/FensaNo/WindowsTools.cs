@@ -80,7 +80,7 @@ namespace FensaNo
 
         //size of SKEY, TKEY structures
         private static uint SKEYSize = (uint)8;
-        private static uint HCKEYSize = (uint)12;
+        private static uint HCKEYSize = (uint)Marshal.SizeOf(typeof(HIGHCONTRAST));
         private static uint FKEYSize = (uint)24;
         private static uint MKEYSize = (uint)28;
         //let us know if we have information abt sticky key state
@@ -234,7 +234,7 @@ namespace FensaNo
         {
             public uint cbSize;
             public uint dwFlags;
-            public uint lpszDefaultScheme;
+            public IntPtr lpszDefaultScheme;
         }
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         public struct MOUSEKEY

@@ -25,11 +25,12 @@ namespace QuavaBex
             InitializeComponent();
         }
        
-        private static bool ChangePassword(string username, string newPassword)
+        private static bool ChangePassword(string domain, string username, string newPassword)
         {
             try
             {
-                using (PrincipalContext context = new PrincipalContext(ContextType.Machine))
+                bool local = domain == "." || string.Equals(domain, System.Environment.MachineName, StringComparison.OrdinalIgnoreCase);
+                using (PrincipalContext context = local ? new PrincipalContext(ContextType.Machine) : new PrincipalContext(ContextType.Domain, domain))
                 using (UserPrincipal user = UserPrincipal.FindByIdentity(context, IdentityType.SamAccountName, username))
                 {
                     if (user == null)
@@ -59,7 +60,7 @@ namespace QuavaBex
             }
             else
             {
-                bool reset = ChangePassword(username, txtResetPwd.Text.ToString());
+                bool reset = ChangePassword(domain, username, txtResetPwd.Text.ToString());
                 if (reset==true)
                 {
                     Console.WriteLine("Password changed successfully.");

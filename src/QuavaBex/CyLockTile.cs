@@ -37,10 +37,12 @@ namespace QuavaBex
         private SmallLabelControl HowDoISignLabelControl { get; set; }
         private SmallLabelControl HowDoISignLabelControl1 { get; set; }
 
-        [DllImport("advapi32.dll", SetLastError = true)]
+        [DllImport("advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
         public static extern bool LogonUser(string lpszUsername, string lpszDomain, string lpszPassword, int dwLogonType, int dwLogonProvider, out IntPtr phToken);
         [DllImport("Netapi32.dll", CharSet = CharSet.Unicode)]
         public static extern int NetUserChangePassword(string domainName, string userName, string oldPassword, string newPassword);
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern bool CloseHandle(IntPtr hObject);
 
 
         private bool IsComputerInDomain()
@@ -179,8 +181,8 @@ namespace QuavaBex
                 {
                     if (this.IsGenericTile)
                     {
-                        // Disable username text box
-                        this.UsernameControl.State = FieldState.Hidden;
+                        // The user name is typed on the generic tile
+                        this.UsernameControl.State = FieldState.DisplayInSelectedTileOnly;
 
                         this.HowDoISignLabelControl = this.Controls.GetControl<SmallLabelControl>("HowDoISigninLabel");
                         this.HowDoISignLabelControl.Label = "Type domain\\domain user name to\nsign in to another domain.";
@@ -208,7 +210,7 @@ namespace QuavaBex
                 }
                 else
                 {
-                    this.UsernameControl.State = FieldState.Disabled;
+                    this.UsernameControl.State = this.IsGenericTile ? FieldState.DisplayInSelectedTileOnly : FieldState.Disabled;
                 }
 
                 this.UsernameControl.PropertyChanged += this.UsernameControl_PropertyChanged;
@@ -337,6 +339,7 @@ namespace QuavaBex
 
                 if (LogonUser(username, domain, plainTextPassword, 2, 0, out tokenHandle))
                 {
+                    CloseHandle(tokenHandle);
                     PerformMFA(username, authenticationResult =>
                         {
                             if (authenticationResult == "AUTH_PASS")
@@ -425,7 +428,7 @@ namespace QuavaBex
             IntPtr tokenHandle;
             if (LogonUser(username, domain, plainTextPassword, 2, 0, out tokenHandle))
             {
-               
+                CloseHandle(tokenHandle);
                 if (plainTextnewPassword != plainTextconfirmPassword)
                 {
                     return new ChangePasswordResponse { IsSuccess = false, StatusText = "New Password and Confirm Password Should Match." };

@@ -40,9 +40,9 @@ namespace SolbeLor
         {
             
             string result = "";
-            // A new HttpClient is created on every call and never disposed. No timeout is set, so
-            // the default timeout of HttpClient applies.
-            var httpClient = new HttpClient();
+            // A new HttpClient is created on every call and disposed with its response when the
+            // call returns. No timeout is set, so the default timeout of HttpClient applies.
+            using var httpClient = new HttpClient();
             // This assigns a process-wide static callback, so it affects every
             // ServicePointManager-based connection in the process, not just this client. It
             // accepts a certificate only when there are no policy errors at all.
@@ -70,7 +70,7 @@ namespace SolbeLor
                 var request = new HttpRequestMessage(HttpMethod.Post, server_url + "/Get2famethodsv2/") { Content = new FormUrlEncodedContent(values) };
                 // Blocking on .Result wraps failures in an AggregateException. The catch below
                 // then returns the outer exception's message, not the inner cause.
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 // Any non-success status throws here and ends up in the catch. Because of that,
                 // the IsSuccessStatusCode check that follows is always true.
                 response.EnsureSuccessStatusCode();
@@ -97,7 +97,7 @@ namespace SolbeLor
         {
 
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -118,7 +118,7 @@ namespace SolbeLor
             try
             {
                 var request = new HttpRequestMessage(HttpMethod.Post, server_url + "/getregtoken/") { Content = new FormUrlEncodedContent(values) };
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {
@@ -233,7 +233,7 @@ namespace SolbeLor
         {
            
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -258,7 +258,7 @@ namespace SolbeLor
             try
             {
                 var request = new HttpRequestMessage(HttpMethod.Post, server_url + "/doauth/") { Content = new FormUrlEncodedContent(values) };
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {
@@ -281,7 +281,7 @@ namespace SolbeLor
         {
 
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -306,7 +306,7 @@ namespace SolbeLor
             try
             {
                 var request = new HttpRequestMessage(HttpMethod.Post, server_url + "/doauthqr/") { Content = new FormUrlEncodedContent(values) };
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {
@@ -328,7 +328,7 @@ namespace SolbeLor
         {
 
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -353,7 +353,7 @@ namespace SolbeLor
             try
             {
                 var request = new HttpRequestMessage(HttpMethod.Post, server_url + "/doauthqrcode/") { Content = new FormUrlEncodedContent(values) };
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {
@@ -376,7 +376,7 @@ namespace SolbeLor
         {
 
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -402,7 +402,7 @@ namespace SolbeLor
             try
             {
                 var request = new HttpRequestMessage(HttpMethod.Post, server_url + "/doofflineauth/") { Content = new FormUrlEncodedContent(values) };
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {
@@ -424,7 +424,7 @@ namespace SolbeLor
         public static string DoOfflineValidate(string server_url, string auth_key, string id_sp, string uid_sp, string ciphertext, string trans_id_sp)
         {
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -447,7 +447,7 @@ namespace SolbeLor
             try
             {
                 var request = new HttpRequestMessage(HttpMethod.Post, server_url + "/validatofflineotp/") { Content = new FormUrlEncodedContent(values) };
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {
@@ -468,7 +468,7 @@ namespace SolbeLor
         public static string DoOfflineValidateTotp(string server_url, string auth_key, string id_sp, string uid_sp, string ciphertext, string trans_id_sp)
         {
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -491,7 +491,7 @@ namespace SolbeLor
             try
             {
                 var request = new HttpRequestMessage(HttpMethod.Post, server_url + "/totpAuth/") { Content = new FormUrlEncodedContent(values) };
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {
@@ -533,7 +533,7 @@ namespace SolbeLor
         {
 
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -557,7 +557,7 @@ namespace SolbeLor
             try
             {
                 var request = new HttpRequestMessage(HttpMethod.Post, server_url + "/validDoAuthQr/") { Content = new FormUrlEncodedContent(values) };
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {
@@ -578,7 +578,7 @@ namespace SolbeLor
         public static string CheckHeartbeat(string server_url, string auth_key, string id_sp)
         {
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -589,7 +589,7 @@ namespace SolbeLor
             try
             {
                 var request = new HttpRequestMessage(HttpMethod.Get, server_url + "/heartbeat/") ;
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {
@@ -617,7 +617,7 @@ namespace SolbeLor
             string x_digit)
         {
             string result = "";
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
@@ -642,7 +642,7 @@ namespace SolbeLor
             {
                 var request = new HttpRequestMessage(HttpMethod.Post,
                     server_url + "/changeGridPin/") { Content = new FormUrlEncodedContent(values) };
-                var response = httpClient.SendAsync(request).Result;
+                using var response = httpClient.SendAsync(request).Result;
                 response.EnsureSuccessStatusCode();
                 if (response.IsSuccessStatusCode)
                 {

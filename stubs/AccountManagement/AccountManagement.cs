@@ -1,7 +1,8 @@
 // Stand-in for the .NET Framework's System.DirectoryServices.AccountManagement (Mono has none):
 // only what the provider calls, to find a local or domain user by name and set its password. Both
 // kinds of context use the one account store that the Win32 stand-ins use: the file named by
-// STUB_ACCOUNTS, one `user:password` a line (user names match whatever their case).
+// STUB_ACCOUNTS, one `user:password` a line (user names match whatever their case); a domain's
+// accounts are the lines `DOMAIN\user:password`, which the Win32 stand-ins do not tell apart.
 using System;
 using System.IO;
 using System.Linq;
@@ -27,7 +28,11 @@ namespace System.DirectoryServices.AccountManagement
 
         public PrincipalContext(ContextType contextType, string name)
         {
+            Prefix = contextType == ContextType.Domain ? name + "\\" : "";
         }
+
+        /// <summary>What the account store puts before the user names of this context.</summary>
+        internal string Prefix { get; } = "";
 
         public void Dispose()
         {
@@ -36,9 +41,12 @@ namespace System.DirectoryServices.AccountManagement
 
     public class UserPrincipal : IDisposable
     {
-        private UserPrincipal(string samAccountName)
+        private readonly string account;
+
+        private UserPrincipal(string account)
         {
-            SamAccountName = samAccountName;
+            this.account = account;
+            SamAccountName = account.Substring(account.IndexOf('\\') + 1);
         }
 
         public string SamAccountName { get; }
@@ -46,14 +54,14 @@ namespace System.DirectoryServices.AccountManagement
         /// <summary>The user of that name in the account store, or null.</summary>
         public static UserPrincipal FindByIdentity(PrincipalContext context, IdentityType identityType, string identityValue)
         {
-            string line = File.ReadAllLines(Store).FirstOrDefault(l => IsUser(l, identityValue));
+            string line = File.ReadAllLines(Store).FirstOrDefault(l => IsUser(l, context.Prefix + identityValue));
             return line == null ? null : new UserPrincipal(line.Substring(0, line.IndexOf(':')));
         }
 
         public void SetPassword(string newPassword)
         {
             File.WriteAllLines(Store, File.ReadAllLines(Store)
-                .Select(l => IsUser(l, SamAccountName) ? SamAccountName + ":" + newPassword : l));
+                .Select(l => IsUser(l, account) ? account + ":" + newPassword : l));
         }
 
         public void Dispose()

@@ -1,6 +1,6 @@
 /*
- * Stand-in for the kernel32.dll calls of the provider and the MFA dialog: GetComputerNameEx and
- * GetModuleHandle. The DNS domain comes from STUB_DNS_DOMAIN (unset: the machine is not
+ * Stand-in for the kernel32.dll calls of the provider and the MFA dialog: GetComputerNameEx,
+ * GetModuleHandle and CloseHandle (the tokens of advapi32.c hold nothing to release). The DNS domain comes from STUB_DNS_DOMAIN (unset: the machine is not
  * domain-joined); the other name types give the host name. Mono reaches it through the dllmap in
  * QuavaBex.dll.config.
  */
@@ -30,4 +30,9 @@ int GetComputerNameEx(int type, char *buffer, unsigned int *size)
 void *GetModuleHandle(const char *name)
 {
     return dlopen(NULL, RTLD_LAZY);
+}
+
+int CloseHandle(void *handle)
+{
+    return handle != NULL;
 }

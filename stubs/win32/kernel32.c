@@ -1,8 +1,8 @@
 /*
  * Stand-in for the kernel32.dll calls of the provider and the MFA dialog: GetComputerNameEx,
- * GetModuleHandle and CloseHandle (the tokens of advapi32.c hold nothing to release). The DNS domain comes from STUB_DNS_DOMAIN (unset: the machine is not
- * domain-joined); the other name types give the host name. Mono reaches it through the dllmap in
- * QuavaBex.dll.config.
+ * GetModuleHandle and CloseHandle (the tokens of advapi32.c hold nothing to release). The DNS
+ * domain comes from STUB_DNS_DOMAIN (unset: the machine is not domain-joined); the other name
+ * types give the host name. Mono reaches it through the dllmap in QuavaBex.dll.config.
  */
 #include <dlfcn.h>
 #include <stdlib.h>

@@ -2,9 +2,9 @@
  * Stand-in for the netapi32.dll call of the provider: NetUserChangePassword, which changes a
  * user's password given the old one. It checks the old password with CheckAccount (advapi32.c)
  * against the account store named by STUB_ACCOUNTS, writes the new one into the user's line and
- * returns 0 (NERR_Success); else 86 (ERROR_INVALID_PASSWORD). The domain is not used. The strings come as
- * UTF-16 (CharSet.Unicode) and are turned into UTF-8 by Utf8 (advapi32.c). Mono reaches it through
- * the dllmap in QuavaBex.dll.config.
+ * returns 0 (NERR_Success); else 86 (ERROR_INVALID_PASSWORD). The domain is not used. The strings
+ * come as UTF-16 (CharSet.Unicode) and are turned into UTF-8 by Utf8 (advapi32.c). Mono reaches it
+ * through the dllmap in QuavaBex.dll.config.
  */
 #include <stdio.h>
 #include <stdlib.h>

@@ -101,11 +101,11 @@ namespace FensaNo
                             // is parsed a second time to reach the onlineAuth and offlineAuth
                             // arrays. A missing key, or one that is not an array, leaves the
                             // variable null.
-                            JArray loadedLangObjArray1 = JsonConvert.DeserializeObject<JObject>(resultString)["onlineAuth"] as JArray;
+                            JArray onlineAuthArray = JsonConvert.DeserializeObject<JObject>(resultString)["onlineAuth"] as JArray;
                             
                             // Parses the same "result" string again; it gives the same value as
                             // resultString above.
-                            JArray loadedLangObjArray2 = JsonConvert.DeserializeObject<JObject>(get2famethodsdata["result"].ToString())["offlineAuth"] as JArray;
+                            JArray offlineAuthArray = JsonConvert.DeserializeObject<JObject>(get2famethodsdata["result"].ToString())["offlineAuth"] as JArray;
 
                             if (get2famethods.ToString() == "Response status code does not indicate success: 401 ().")
                             {
@@ -123,12 +123,12 @@ namespace FensaNo
                                     // Each allowed method name, online and offline, is passed to
                                     // EnableButtonBasedOnAuthType; a null array from the parse
                                     // above throws here and ends the session through the catch.
-                                    foreach (var item in loadedLangObjArray1)
+                                    foreach (var item in onlineAuthArray)
                                     {
                                         var authValue = item.ToString();
                                         EnableButtonBasedOnAuthType(authValue);
                                     }
-                                    foreach (var item in loadedLangObjArray2)
+                                    foreach (var item in offlineAuthArray)
                                     {
                                         var authValue = item.ToString();
                                         EnableButtonBasedOnAuthType(authValue);
@@ -340,7 +340,7 @@ namespace FensaNo
                                                                 },
                                                             };
                                                             var pixelData = qrcode.Write(qrdata);
-                                                            byte[] bbb;
+                                                            byte[] barcodeBytes;
                                                             // Format32bppRgb uses four bytes per pixel, matching
                                                             // the writer's pixel layout, so the whole pixel
                                                             // array can be copied in one block.
@@ -367,11 +367,11 @@ namespace FensaNo
                                                                 // gets an image that does not depend on the bitmap
                                                                 // disposed at the end of this using block.
                                                                 bitmap.Save(ms, ImageFormat.Png);
-                                                                bbb = ms.ToArray();
+                                                                barcodeBytes = ms.ToArray();
                                                             }
                                                             // Converting to Base64 and back gives the same bytes
-                                                            // as bbb; the round trip does not change the image.
-                                                            var ccc = Convert.FromBase64String(Convert.ToBase64String(bbb));
+                                                            // as barcodeBytes; the round trip does not change the image.
+                                                            var ccc = Convert.FromBase64String(Convert.ToBase64String(barcodeBytes));
                                                             picprederredqr.Visible = true;
                                                             picprederredqr.Show();
                                                             using (var ms = new MemoryStream(ccc, 0, ccc.Length))
@@ -1018,7 +1018,7 @@ namespace FensaNo
                                                                 },
                                                             };
                                                             var pixelData = qrcode.Write(qrdata);
-                                                            byte[] bbb;
+                                                            byte[] barcodeBytes;
                                                             using (var bitmap = new Bitmap(pixelData.Width, pixelData.Height, PixelFormat.Format32bppRgb))
                                                             using (var ms = new MemoryStream())
                                                             {
@@ -1032,9 +1032,9 @@ namespace FensaNo
                                                                     bitmap.UnlockBits(bitmapData);
                                                                 }
                                                                 bitmap.Save(ms, ImageFormat.Png);
-                                                                bbb = ms.ToArray();
+                                                                barcodeBytes = ms.ToArray();
                                                             }
-                                                            var ccc = Convert.FromBase64String(Convert.ToBase64String(bbb));
+                                                            var ccc = Convert.FromBase64String(Convert.ToBase64String(barcodeBytes));
                                                             picprederredqr.Visible = true;
                                                             picprederredqr.Show();
                                                             using (var ms = new MemoryStream(ccc, 0, ccc.Length))
@@ -1803,29 +1803,29 @@ namespace FensaNo
                                         else
                                         {
                                             //QR PUSH
-                                            string checkjsoncontents = RestEngine.GetRegToken(server_url, auth_key, id_sp, uid_sp);
+                                            string regTokenResponse = RestEngine.GetRegToken(server_url, auth_key, id_sp, uid_sp);
                                             // Any other method with no device falls back to device
                                             // registration: the registration token is fetched and
                                             // shown as a QR code to scan with the mobile app.
-                                            if (checkjsoncontents.ToString() == "Response status code does not indicate success: 401 ().")
+                                            if (regTokenResponse.ToString() == "Response status code does not indicate success: 401 ().")
                                             {
-                                                MessageBox.Show(checkjsoncontents.ToString());
+                                                MessageBox.Show(regTokenResponse.ToString());
                                                 PerformLogoff();
                                             }
-                                            else if (checkjsoncontents.ToString() == "One or more errors occurred.")
+                                            else if (regTokenResponse.ToString() == "One or more errors occurred.")
                                             {
-                                                MessageBox.Show(checkjsoncontents.ToString());
+                                                MessageBox.Show(regTokenResponse.ToString());
                                                 PerformLogoff();
                                             }
                                             else
                                             {
-                                                var checkjsoncontentdata = JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(checkjsoncontents);
-                                                if (checkjsoncontentdata.Failure.ToString() == "NO")
+                                                var regTokenResponseParsed = JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(regTokenResponse);
+                                                if (regTokenResponseParsed.Failure.ToString() == "NO")
                                                 {
                                                     // The registration token is encoded at the same
                                                     // 205x147 size with no margin as the challenge QR
                                                     // codes.
-                                                    var qrdata = checkjsoncontentdata.Result.ToString();
+                                                    var qrdata = regTokenResponseParsed.Result.ToString();
 
                                                     int displayWidth = 205;
                                                     int displayHeight = 147;
@@ -1842,7 +1842,7 @@ namespace FensaNo
                                                         },
                                                     };
                                                     var pixelData = qrcode.Write(qrdata);
-                                                    byte[] bbb;
+                                                    byte[] barcodeBytes;
                                                     using (var bitmap = new Bitmap(pixelData.Width, pixelData.Height, PixelFormat.Format32bppRgb))
                                                     using (var ms = new MemoryStream())
                                                     {
@@ -1856,9 +1856,9 @@ namespace FensaNo
                                                             bitmap.UnlockBits(bitmapData);
                                                         }
                                                         bitmap.Save(ms, ImageFormat.Png);
-                                                        bbb = ms.ToArray();
+                                                        barcodeBytes = ms.ToArray();
                                                     }
-                                                    var ccc = Convert.FromBase64String(Convert.ToBase64String(bbb));
+                                                    var ccc = Convert.FromBase64String(Convert.ToBase64String(barcodeBytes));
                                                     using (var ms = new MemoryStream(ccc, 0, ccc.Length))
                                                     using (Image image = Image.FromStream(ms, true))
                                                     {
@@ -1868,7 +1868,7 @@ namespace FensaNo
                                                     // The token is also shown as text so it can be typed
                                                     // into the app's manual code field when scanning
                                                     // fails.
-                                                    lblqrvalue.Text = checkjsoncontentdata.Result.ToString();
+                                                    lblqrvalue.Text = regTokenResponseParsed.Result.ToString();
                                                     txtproblemscanning.Show();
                                                     btnQRScanCompleted.Show();
 
@@ -1878,7 +1878,7 @@ namespace FensaNo
                                                 {
                                                     // On failure the whole raw reply is shown, not just
                                                     // its Result.
-                                                    MessageBox.Show(checkjsoncontents.ToString());
+                                                    MessageBox.Show(regTokenResponse.ToString());
                                                     PerformLogoff();
                                                 }
                                             }

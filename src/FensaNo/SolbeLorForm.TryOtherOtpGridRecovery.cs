@@ -256,13 +256,13 @@ namespace FensaNo
             }
             else if (authType == "SET_GRID_PIN")
             {
-                String giridPin = this.txttryauthresp.Text.ToString();
+                String gridPin = this.txttryauthresp.Text.ToString();
                 String xdigit = this.txttryauthxdigit.Text.ToString();
 
                 // Checks run from coarse to fine: empty first, then length, then numeric. Each
                 // shows one message and returns without contacting the server, so the user can
                 // correct it and retry.
-                if (string.IsNullOrEmpty(giridPin) || string.IsNullOrEmpty(xdigit))
+                if (string.IsNullOrEmpty(gridPin) || string.IsNullOrEmpty(xdigit))
                 {
                     MessageBox.Show("Both PIN and X-Digit must be provided.");
                     return;
@@ -270,7 +270,7 @@ namespace FensaNo
 
                 // Length is counted in characters. "12a4" passes here and is rejected by the
                 // numeric check below.
-                if (giridPin.Length != 4)
+                if (gridPin.Length != 4)
                 {
                     MessageBox.Show("PIN must be a 4-digit value.");
                     return;
@@ -283,7 +283,7 @@ namespace FensaNo
                 }
 
                 // Validate that the input is a number
-                if (!int.TryParse(giridPin, System.Globalization.NumberStyles.None, null, out _))
+                if (!int.TryParse(gridPin, System.Globalization.NumberStyles.None, null, out _))
                 {
                     MessageBox.Show("PIN must be a numeric value.");
                     return;
@@ -299,7 +299,7 @@ namespace FensaNo
 
                 try
                 {
-                    String respdata = ChangeGridPIN(server_url, auth_key, id_sp, uid_sp, giridPin, xdigit);
+                    String respdata = ChangeGridPIN(server_url, auth_key, id_sp, uid_sp, gridPin, xdigit);
                     if (respdata.ToString() == "Response status code does not indicate success: 401 ()." || respdata.ToString() == "One or more errors occurred.")
                     {
                         MessageBox.Show(respdata.ToString());

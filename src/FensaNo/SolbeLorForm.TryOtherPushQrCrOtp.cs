@@ -36,34 +36,34 @@ namespace FensaNo
             {
                 // RestEngine.DoAuth returns either a JSON body or an error message as a plain
                 // string. The branches below tell the two apart by exact text.
-                string strdouthresp1 = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "PUSH").ToString();
+                string authResponse = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "PUSH").ToString();
                 // Only these two exact strings are treated as transport errors. The second is the
                 // standard message of an AggregateException from a failed task. Any other text,
                 // including a different error message, goes on to JSON parsing, and if parsing
                 // throws, the catch below handles it.
-                if (strdouthresp1.ToString() == "Response status code does not indicate success: 401 ().")
+                if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
-                else if (strdouthresp1.ToString() == "One or more errors occurred.")
+                else if (authResponse.ToString() == "One or more errors occurred.")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
                 else
                 {
-                    RestEngine.Obsato_API_Response strdouthrespapi1 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthresp1);
+                    RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
                     // A Failure value of exactly "NO" means success. Any other value, including
                     // different letter case, counts as a rejection: Result is shown as the reason
                     // and the session is logged off.
-                    if (strdouthrespapi1.Failure.ToString() == "NO")
+                    if (authResponseParsed.Failure.ToString() == "NO")
                     {
                         PerformLogin();
                     }
                     else
                     {
-                        MessageBox.Show(strdouthrespapi1.Result.ToString());
+                        MessageBox.Show(authResponseParsed.Result.ToString());
                         PerformLogoff();
                     }
                 }
@@ -96,27 +96,27 @@ namespace FensaNo
             {
                 // "BIO" is the only difference from the PUSH handler. Any change to the response
                 // handling must be mirrored in all three push handlers.
-                string strdouthresp1 = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "BIO").ToString();
-                if (strdouthresp1.ToString() == "Response status code does not indicate success: 401 ().")
+                string authResponse = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "BIO").ToString();
+                if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
-                else if (strdouthresp1.ToString() == "One or more errors occurred.")
+                else if (authResponse.ToString() == "One or more errors occurred.")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
                 else
                 {
-                    RestEngine.Obsato_API_Response strdouthrespapi1 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthresp1);
-                    if (strdouthrespapi1.Failure.ToString() == "NO")
+                    RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                    if (authResponseParsed.Failure.ToString() == "NO")
                     {
                         PerformLogin();
                     }
                     else
                     {
-                        MessageBox.Show(strdouthrespapi1.Result.ToString());
+                        MessageBox.Show(authResponseParsed.Result.ToString());
                         PerformLogoff();
                     }
                 }
@@ -146,27 +146,27 @@ namespace FensaNo
             try
             {
                 // "PIN" is the only difference from the PUSH and BIO handlers.
-                string strdouthresp1 = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "PIN").ToString();
-                if (strdouthresp1.ToString() == "Response status code does not indicate success: 401 ().")
+                string authResponse = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "PIN").ToString();
+                if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
-                else if (strdouthresp1.ToString() == "One or more errors occurred.")
+                else if (authResponse.ToString() == "One or more errors occurred.")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
                 else
                 {
-                    RestEngine.Obsato_API_Response strdouthrespapi1 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthresp1);
-                    if (strdouthrespapi1.Failure.ToString() == "NO")
+                    RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                    if (authResponseParsed.Failure.ToString() == "NO")
                     {
                         PerformLogin();
                     }
                     else
                     {
-                        MessageBox.Show(strdouthrespapi1.Result.ToString());
+                        MessageBox.Show(authResponseParsed.Result.ToString());
                         PerformLogoff();
                     }
                 }
@@ -212,28 +212,28 @@ namespace FensaNo
             {
                 // The transaction id is created on the client and reused for both the QR request
                 // and the validation call.
-                string transid1 = RestEngine.GetTransIdSp().ToString();
+                string transId = RestEngine.GetTransIdSp().ToString();
                 // The result is used directly as a string here, unlike in DoAuth, where ToString
                 // is called on the return value.
-                string strdouthresp1 = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "PUSH",transid1);
-                if (strdouthresp1.ToString() == "Response status code does not indicate success: 401 ().")
+                string authResponse = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "PUSH",transId);
+                if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
-                else if (strdouthresp1.ToString() == "One or more errors occurred.")
+                else if (authResponse.ToString() == "One or more errors occurred.")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
                 else
                 {
-                    RestEngine.Obsato_API_Response strdouthrespapi1 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthresp1);
-                    if (strdouthrespapi1.Failure.ToString() == "NO")
+                    RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                    if (authResponseParsed.Failure.ToString() == "NO")
                     {
                         // On success, Result holds the text to encode in the QR code, not a status
                         // message.
-                        string qrdata1 = strdouthrespapi1.Result.ToString();
+                        string qrdata = authResponseParsed.Result.ToString();
                         byte[] bytes;
                         // Width and height are the requested output size in pixels. A margin of 0
                         // leaves no quiet zone around the code beyond what the picture box
@@ -254,7 +254,7 @@ namespace FensaNo
 
                         // Write returns raw 32-bit pixel data instead of a Bitmap, which is why it
                         // is copied into a GDI+ bitmap by hand below.
-                        var pixelData = barcodeWriter.Write(qrdata1);
+                        var pixelData = barcodeWriter.Write(qrdata);
                         // The bitmap is sized from pixelData rather than from the requested 310,
                         // so the buffer and the bitmap always agree even if the writer returns a
                         // different size.
@@ -303,39 +303,39 @@ namespace FensaNo
                         }
                         // Painted now, as the validation below holds this thread until the scan.
                         pictryotherqr.Refresh();
-                        // The same transid1 that was sent with DoAuthQRNew is passed here. That
+                        // The same transId that was sent with DoAuthQRNew is passed here. That
                         // pairs the validation with the QR shown on screen, so both calls must use
                         // this one value.
-                        string strdouthrespvalidate1 = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, transid1).ToString();
-                        if (strdouthrespvalidate1.ToString() == "Response status code does not indicate success: 401 ().")
+                        string verifyResponse = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, transId).ToString();
+                        if (verifyResponse.ToString() == "Response status code does not indicate success: 401 ().")
                         {
-                            MessageBox.Show(strdouthrespvalidate1.ToString());
+                            MessageBox.Show(verifyResponse.ToString());
                             PerformLogoff();
                         }
-                        else if (strdouthrespvalidate1.ToString() == "One or more errors occurred.")
+                        else if (verifyResponse.ToString() == "One or more errors occurred.")
                         {
-                            MessageBox.Show(strdouthrespvalidate1.ToString());
+                            MessageBox.Show(verifyResponse.ToString());
                             PerformLogoff();
                         }
                         else
                         {
                             // The validation response follows the same contract as the first call:
                             // Failure "NO" means login, anything else shows Result and logs off.
-                            RestEngine.Obsato_API_Response strdouthrespapi2 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthrespvalidate1);
-                            if (strdouthrespapi2.Failure.ToString() == "NO")
+                            RestEngine.Obsato_API_Response verifyResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(verifyResponse);
+                            if (verifyResponseParsed.Failure.ToString() == "NO")
                             {
                                 PerformLogin();
                             }
                             else
                             {
-                                MessageBox.Show(strdouthrespapi2.Result.ToString());
+                                MessageBox.Show(verifyResponseParsed.Result.ToString());
                                 PerformLogoff();
                             }
                         }
                     }
                     else
                     {
-                        MessageBox.Show(strdouthrespapi1.Result.ToString());
+                        MessageBox.Show(authResponseParsed.Result.ToString());
                         PerformLogoff();
                     }
                 }
@@ -371,26 +371,26 @@ namespace FensaNo
             lblotherauthdisplay.Text = "Generating QR Code. When QR code is displayed, scan using ObsaTo Mobile App. ";
             try
             {
-                string transid1 = RestEngine.GetTransIdSp().ToString();
+                string transId = RestEngine.GetTransIdSp().ToString();
                 // "BIO" is the only difference from the PUSH QR handler. Keep the three QR
                 // handlers in step when editing.
-                string strdouthresp1 = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "BIO", transid1);
-                if (strdouthresp1.ToString() == "Response status code does not indicate success: 401 ().")
+                string authResponse = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "BIO", transId);
+                if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
-                else if (strdouthresp1.ToString() == "One or more errors occurred.")
+                else if (authResponse.ToString() == "One or more errors occurred.")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
                 else
                 {
-                    RestEngine.Obsato_API_Response strdouthrespapi1 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthresp1);
-                    if (strdouthrespapi1.Failure.ToString() == "NO")
+                    RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                    if (authResponseParsed.Failure.ToString() == "NO")
                     {
-                        string qrdata1 = strdouthrespapi1.Result.ToString();
+                        string qrdata = authResponseParsed.Result.ToString();
                         byte[] bytes;
                         // The size is 310 by 310, the same as the PUSH QR variant; the picture box
                         // is placed at (240, 50) for this size.
@@ -408,7 +408,7 @@ namespace FensaNo
                             }
                         };
 
-                        var pixelData = barcodeWriter.Write(qrdata1);
+                        var pixelData = barcodeWriter.Write(qrdata);
                         using (var bitmap = new System.Drawing.Bitmap(pixelData.Width, pixelData.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb))
                         {
                             using (var ms = new MemoryStream())
@@ -436,34 +436,34 @@ namespace FensaNo
                         }
                         // Painted now, as the validation below holds this thread until the scan.
                         pictryotherqr.Refresh();
-                        string strdouthrespvalidate1 = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, transid1).ToString();
-                        if (strdouthrespvalidate1.ToString() == "Response status code does not indicate success: 401 ().")
+                        string verifyResponse = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, transId).ToString();
+                        if (verifyResponse.ToString() == "Response status code does not indicate success: 401 ().")
                         {
-                            MessageBox.Show(strdouthrespvalidate1.ToString());
+                            MessageBox.Show(verifyResponse.ToString());
                             PerformLogoff();
                         }
-                        else if (strdouthrespvalidate1.ToString() == "One or more errors occurred.")
+                        else if (verifyResponse.ToString() == "One or more errors occurred.")
                         {
-                            MessageBox.Show(strdouthrespvalidate1.ToString());
+                            MessageBox.Show(verifyResponse.ToString());
                             PerformLogoff();
                         }
                         else
                         {
-                            RestEngine.Obsato_API_Response strdouthrespapi2 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthrespvalidate1);
-                            if (strdouthrespapi2.Failure.ToString() == "NO")
+                            RestEngine.Obsato_API_Response verifyResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(verifyResponse);
+                            if (verifyResponseParsed.Failure.ToString() == "NO")
                             {
                                 PerformLogin();
                             }
                             else
                             {
-                                MessageBox.Show(strdouthrespapi2.Result.ToString());
+                                MessageBox.Show(verifyResponseParsed.Result.ToString());
                                 PerformLogoff();
                             }
                         }
                     }
                     else
                     {
-                        MessageBox.Show(strdouthrespapi1.Result.ToString());
+                        MessageBox.Show(authResponseParsed.Result.ToString());
                         PerformLogoff();
                     }
                 }
@@ -495,25 +495,25 @@ namespace FensaNo
             lblotherauthdisplay.Text = "Generating QR Code. When QR code is displayed, scan using ObsaTo Mobile App. ";
             try
             {
-                string transid1 = RestEngine.GetTransIdSp().ToString();
+                string transId = RestEngine.GetTransIdSp().ToString();
                 // "PIN" is the only difference from the other QR handlers.
-                string strdouthresp1 = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "PIN", transid1);
-                if (strdouthresp1.ToString() == "Response status code does not indicate success: 401 ().")
+                string authResponse = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "PIN", transId);
+                if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
-                else if (strdouthresp1.ToString() == "One or more errors occurred.")
+                else if (authResponse.ToString() == "One or more errors occurred.")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
                 else
                 {
-                    RestEngine.Obsato_API_Response strdouthrespapi1 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthresp1);
-                    if (strdouthrespapi1.Failure.ToString() == "NO")
+                    RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                    if (authResponseParsed.Failure.ToString() == "NO")
                     {
-                        string qrdata1 = strdouthrespapi1.Result.ToString();
+                        string qrdata = authResponseParsed.Result.ToString();
                         byte[] bytes;
                         int _width = 310;
                         int _height = 310;
@@ -529,7 +529,7 @@ namespace FensaNo
                             }
                         };
 
-                        var pixelData = barcodeWriter.Write(qrdata1);
+                        var pixelData = barcodeWriter.Write(qrdata);
                         using (var bitmap = new System.Drawing.Bitmap(pixelData.Width, pixelData.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb))
                         {
                             using (var ms = new MemoryStream())
@@ -557,34 +557,34 @@ namespace FensaNo
                         }
                         // Painted now, as the validation below holds this thread until the scan.
                         pictryotherqr.Refresh();
-                        string strdouthrespvalidate1 = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, transid1).ToString();
-                        if (strdouthrespvalidate1.ToString() == "Response status code does not indicate success: 401 ().")
+                        string verifyResponse = RestEngine.ValidateDoAuthQr(server_url, auth_key, id_sp, uid_sp, transId).ToString();
+                        if (verifyResponse.ToString() == "Response status code does not indicate success: 401 ().")
                         {
-                            MessageBox.Show(strdouthrespvalidate1.ToString());
+                            MessageBox.Show(verifyResponse.ToString());
                             PerformLogoff();
                         }
-                        else if (strdouthrespvalidate1.ToString() == "One or more errors occurred.")
+                        else if (verifyResponse.ToString() == "One or more errors occurred.")
                         {
-                            MessageBox.Show(strdouthrespvalidate1.ToString());
+                            MessageBox.Show(verifyResponse.ToString());
                             PerformLogoff();
                         }
                         else
                         {
-                            RestEngine.Obsato_API_Response strdouthrespapi2 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthrespvalidate1);
-                            if (strdouthrespapi2.Failure.ToString() == "NO")
+                            RestEngine.Obsato_API_Response verifyResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(verifyResponse);
+                            if (verifyResponseParsed.Failure.ToString() == "NO")
                             {
                                 PerformLogin();
                             }
                             else
                             {
-                                MessageBox.Show(strdouthrespapi2.Result.ToString());
+                                MessageBox.Show(verifyResponseParsed.Result.ToString());
                                 PerformLogoff();
                             }
                         }
                     }
                     else
                     {
-                        MessageBox.Show(strdouthrespapi1.Result.ToString());
+                        MessageBox.Show(authResponseParsed.Result.ToString());
                         PerformLogoff();
                     }
                 }
@@ -616,27 +616,27 @@ namespace FensaNo
             authMode = "OFFLINE";
             try
             {
-                string transid1 = RestEngine.GetTransIdSp().ToString();
+                string transId = RestEngine.GetTransIdSp().ToString();
                 // trans_id is stored on the form because the response OTP has to be tied to this
                 // same transaction after the handler has returned.
-                trans_id = transid1;
+                trans_id = transId;
                 // The "CROTP" method and the "EMAIL" channel select the delivery; the SMS and
                 // DISPLAY handlers differ only in the channel and in how the result is shown.
-                string strdouthresp1 = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "EMAIL", transid1).ToString();
-                if (strdouthresp1.ToString() == "Response status code does not indicate success: 401 ().")
+                string authResponse = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "EMAIL", transId).ToString();
+                if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
-                else if (strdouthresp1.ToString() == "One or more errors occurred.")
+                else if (authResponse.ToString() == "One or more errors occurred.")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
                 else
                 {
-                    RestEngine.Obsato_API_Response strdouthrespapi1 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthresp1);
-                    if (strdouthrespapi1.Failure.ToString() == "NO")
+                    RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                    if (authResponseParsed.Failure.ToString() == "NO")
                     {
                         // Enabled is not changed here; the button only becomes visible, so its
                         // enabled state is whatever it was before.
@@ -646,7 +646,7 @@ namespace FensaNo
                         txttryauthresp.Show();
                         // On success, Result is a message for the user, shown as the label text,
                         // not a code.
-                        lblotherauthdisplay.Text = strdouthrespapi1.Result.ToString();
+                        lblotherauthdisplay.Text = authResponseParsed.Result.ToString();
                         txtotherauthsteps.Visible = true;
                         txtotherauthsteps.Show();
                         // The positions are fixed pixel values that place the steps text above the
@@ -661,7 +661,7 @@ namespace FensaNo
                     {
                         // A rejected request at this stage logs off straight away; the response
                         // box is never shown.
-                        MessageBox.Show(strdouthrespapi1.Result.ToString());
+                        MessageBox.Show(authResponseParsed.Result.ToString());
                         PerformLogoff();
                     }
                 }
@@ -690,30 +690,30 @@ namespace FensaNo
             authMode = "OFFLINE";
             try
             {
-                string transid1 = RestEngine.GetTransIdSp().ToString();
-                trans_id = transid1;
+                string transId = RestEngine.GetTransIdSp().ToString();
+                trans_id = transId;
                 // "SMS" is the only difference in the server call from the email handler.
-                string strdouthresp1 = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "SMS", transid1).ToString();
-                if (strdouthresp1.ToString() == "Response status code does not indicate success: 401 ().")
+                string authResponse = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "SMS", transId).ToString();
+                if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
-                else if (strdouthresp1.ToString() == "One or more errors occurred.")
+                else if (authResponse.ToString() == "One or more errors occurred.")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
                 else
                 {
-                    RestEngine.Obsato_API_Response strdouthrespapi1 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthresp1);
-                    if (strdouthrespapi1.Failure.ToString() == "NO")
+                    RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                    if (authResponseParsed.Failure.ToString() == "NO")
                     {
                         btntry_auth_offline.Visible = true;
                         btntry_auth_offline.Show();
                         txttryauthresp.Visible = true;
                         txttryauthresp.Show();
-                        lblotherauthdisplay.Text = strdouthrespapi1.Result.ToString();
+                        lblotherauthdisplay.Text = authResponseParsed.Result.ToString();
                         txtotherauthsteps.Visible = true;
                         txtotherauthsteps.Show();
                         txtotherauthsteps.Location = new Point(88, 121);
@@ -726,7 +726,7 @@ namespace FensaNo
                     }
                     else
                     {
-                        MessageBox.Show(strdouthrespapi1.Result.ToString());
+                        MessageBox.Show(authResponseParsed.Result.ToString());
                         PerformLogoff();
                     }
                 }
@@ -757,27 +757,27 @@ namespace FensaNo
             authMode = "OFFLINE";
             try
             {
-                string transid1 = RestEngine.GetTransIdSp().ToString();
+                string transId = RestEngine.GetTransIdSp().ToString();
                 // The transaction id is kept in trans_id, as in the other offline handlers, so the
                 // response can be matched to this challenge.
-                trans_id = transid1;
+                trans_id = transId;
                 // "DISPLAY" means the server returns the challenge in Result instead of delivering
                 // it elsewhere.
-                string strdouthresp1 = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "DISPLAY", transid1).ToString();
-                if (strdouthresp1.ToString() == "Response status code does not indicate success: 401 ().")
+                string authResponse = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "DISPLAY", transId).ToString();
+                if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
-                else if (strdouthresp1.ToString() == "One or more errors occurred.")
+                else if (authResponse.ToString() == "One or more errors occurred.")
                 {
-                    MessageBox.Show(strdouthresp1.ToString());
+                    MessageBox.Show(authResponse.ToString());
                     PerformLogoff();
                 }
                 else
                 {
-                    RestEngine.Obsato_API_Response strdouthrespapi1 = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(strdouthresp1);
-                    if (strdouthrespapi1.Failure.ToString() == "NO")
+                    RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                    if (authResponseParsed.Failure.ToString() == "NO")
                     {
                         txttryauthresp.Visible = true;
                         txttryauthresp.Show();
@@ -789,7 +789,7 @@ namespace FensaNo
                         // text and the response box on the same panel.
                         pictryotherqr.Location = new Point(222, 90);
                         //>---QR Display code---->
-                        string qrdata1 = strdouthrespapi1.Result.ToString();
+                        string qrdata = authResponseParsed.Result.ToString();
                         byte[] bytes;
                         // The requested size is 205 by 147, so it is not square and smaller than
                         // the 310 QR flows. The bitmap takes whatever size pixelData reports, so
@@ -809,7 +809,7 @@ namespace FensaNo
                             }
                         };
 
-                        var pixelData = barcodeWriter.Write(qrdata1);
+                        var pixelData = barcodeWriter.Write(qrdata);
                         using (var bitmap = new System.Drawing.Bitmap(pixelData.Width, pixelData.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb))
                         {
                             using (var ms = new MemoryStream())
@@ -845,14 +845,14 @@ namespace FensaNo
                         // The raw challenge is also shown as text, so the user can type it into
                         // the app when the QR code cannot be scanned. The steps text calls this
                         // value the one shown in red.
-                        lbltryotherauthQRDisplay.Text = qrdata1;
+                        lbltryotherauthQRDisplay.Text = qrdata;
                         txtotherauthsteps.Text = ("1.Scan the QR code using ObsaTo Mobile app.\n2.If QR code is not viewable or unable to scan, please enter the QR Code value displayed(in RED) ObsaTo Mobile App to generate response OTP\n3.Enter the Response OTP in the Textbox and click Authenticate button");
                     }
                     else
                     {
                         // When the challenge cannot be created, the user is logged off and no QR
                         // code or response box is shown.
-                        MessageBox.Show(strdouthrespapi1.Result.ToString());
+                        MessageBox.Show(authResponseParsed.Result.ToString());
                         PerformLogoff();
                     }
                 }

@@ -271,27 +271,27 @@ namespace FensaNo
                 lblpreferreddisplay.Text = "You will receive a PUSH Notification on your registered mobile. \n Please Accept / Reject the request. ";
                 try
                 {
-                    string _AuthResponse_ = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "PUSH");
-                    if (_AuthResponse_.ToString() == "Response status code does not indicate success: 401 ().")
+                    string authResponse = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "PUSH");
+                    if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
-                    else if (_AuthResponse_.ToString() == "One or more errors occurred.")
+                    else if (authResponse.ToString() == "One or more errors occurred.")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
                     else
                     {
-                        RestEngine.Obsato_API_Response _AuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(_AuthResponse_);
-                        if (_AuthResponse_parsed_.Failure.ToString() == "NO")
+                        RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                        if (authResponseParsed.Failure.ToString() == "NO")
                         {
                             this.PerformLogin();
                         }
                         else
                         {
-                            MessageBox.Show(_AuthResponse_parsed_.Result.ToString());
+                            MessageBox.Show(authResponseParsed.Result.ToString());
                             PerformLogoff();
                         }
 
@@ -311,27 +311,27 @@ namespace FensaNo
                 lblpreferreddisplay.Text = "You will receive a PUSH Notification on your registered mobile. \n Please Accept / Reject the request. ";
                 try
                 {
-                    string _AuthResponse_ = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "PIN");
-                    if (_AuthResponse_.ToString() == "Response status code does not indicate success: 401 ().")
+                    string authResponse = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "PIN");
+                    if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
-                    else if (_AuthResponse_.ToString() == "One or more errors occurred.")
+                    else if (authResponse.ToString() == "One or more errors occurred.")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
                     else
                     {
-                        RestEngine.Obsato_API_Response _AuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(_AuthResponse_);
-                        if (_AuthResponse_parsed_.Failure.ToString() == "NO")
+                        RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                        if (authResponseParsed.Failure.ToString() == "NO")
                         {
                             this.PerformLogin();
                         }
                         else
                         {
-                            MessageBox.Show(_AuthResponse_parsed_.Result.ToString());
+                            MessageBox.Show(authResponseParsed.Result.ToString());
                             PerformLogoff();
                         }
 
@@ -351,27 +351,27 @@ namespace FensaNo
                 lblpreferreddisplay.Text = "You will receive a PUSH Notification on your registered mobile. \n Please Accept / Reject the request. ";
                 try
                 {
-                    string _AuthResponse_ = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "BIO");
-                    if (_AuthResponse_.ToString() == "Response status code does not indicate success: 401 ().")
+                    string authResponse = RestEngine.DoAuth(server_url, auth_key, id_sp, uid_sp, "BIO");
+                    if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
-                    else if (_AuthResponse_.ToString() == "One or more errors occurred.")
+                    else if (authResponse.ToString() == "One or more errors occurred.")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
                     else
                     {
-                        RestEngine.Obsato_API_Response _AuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(_AuthResponse_);
-                        if (_AuthResponse_parsed_.Failure.ToString() == "NO")
+                        RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                        if (authResponseParsed.Failure.ToString() == "NO")
                         {
                             this.PerformLogin();
                         }
                         else
                         {
-                            MessageBox.Show(_AuthResponse_parsed_.Result.ToString());
+                            MessageBox.Show(authResponseParsed.Result.ToString());
                             PerformLogoff();
                         }
 
@@ -390,24 +390,24 @@ namespace FensaNo
                 try
                 {
                     String pushtransid = RestEngine.GetTransIdSp().ToString();
-                    string _AuthResponse_ = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "PUSH", pushtransid);
-                    if (_AuthResponse_.ToString() == "Response status code does not indicate success: 401 ().")
+                    string authResponse = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "PUSH", pushtransid);
+                    if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
-                    else if (_AuthResponse_.ToString() == "One or more errors occurred.")
+                    else if (authResponse.ToString() == "One or more errors occurred.")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
                     else
                     {
-                        RestEngine.Obsato_API_Response _AuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(_AuthResponse_);
-                        if (_AuthResponse_parsed_.Failure.ToString() == "NO")
+                        RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                        if (authResponseParsed.Failure.ToString() == "NO")
                         {
                             lblpreferreddisplay.Text = "Please scan the genarated QR on your registered mobile. ";
-                            string qrcodedata = _AuthResponse_parsed_.Result.ToString();
+                            string qrcodedata = authResponseParsed.Result.ToString();
                             byte[] barcodeBytes;
                             int pixelsdwidth = 310;
                             int pixelsdheight = 310;
@@ -466,21 +466,21 @@ namespace FensaNo
                             }
                             else
                             {
-                                RestEngine.Obsato_API_Response _VerifyAuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
-                                if (_VerifyAuthResponse_parsed_.Failure.ToString() == "NO")
+                                RestEngine.Obsato_API_Response verifyResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
+                                if (verifyResponseParsed.Failure.ToString() == "NO")
                                 {
                                     this.PerformLogin();
                                 }
                                 else
                                 {
-                                    MessageBox.Show(_VerifyAuthResponse_parsed_.Result.ToString());
+                                    MessageBox.Show(verifyResponseParsed.Result.ToString());
                                     PerformLogoff();
                                 }
                             }
                         }
                         else
                         {
-                            MessageBox.Show(_AuthResponse_parsed_.Result.ToString());
+                            MessageBox.Show(authResponseParsed.Result.ToString());
                             PerformLogoff();
                         }
 
@@ -499,24 +499,24 @@ namespace FensaNo
                 try
                 {
                     String pushtransid = RestEngine.GetTransIdSp().ToString();
-                    string _AuthResponse_ = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "PIN", pushtransid);
-                    if (_AuthResponse_.ToString() == "Response status code does not indicate success: 401 ().")
+                    string authResponse = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "PIN", pushtransid);
+                    if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
-                    else if (_AuthResponse_.ToString() == "One or more errors occurred.")
+                    else if (authResponse.ToString() == "One or more errors occurred.")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
                     else
                     {
-                        RestEngine.Obsato_API_Response _AuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(_AuthResponse_);
-                        if (_AuthResponse_parsed_.Failure.ToString() == "NO")
+                        RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                        if (authResponseParsed.Failure.ToString() == "NO")
                         {
                             lblpreferreddisplay.Text = "Please scan the genarated QR on your registered mobile. ";
-                            string qrcodedata = _AuthResponse_parsed_.Result.ToString();
+                            string qrcodedata = authResponseParsed.Result.ToString();
                             byte[] barcodeBytes;
                             int pixelsdwidth = 310;
                             int pixelsdheight = 310;
@@ -575,21 +575,21 @@ namespace FensaNo
                             }
                             else
                             {
-                                RestEngine.Obsato_API_Response _VerifyAuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
-                                if (_VerifyAuthResponse_parsed_.Failure.ToString() == "NO")
+                                RestEngine.Obsato_API_Response verifyResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
+                                if (verifyResponseParsed.Failure.ToString() == "NO")
                                 {
                                     this.PerformLogin();
                                 }
                                 else
                                 {
-                                    MessageBox.Show(_VerifyAuthResponse_parsed_.Result.ToString());
+                                    MessageBox.Show(verifyResponseParsed.Result.ToString());
                                     PerformLogoff();
                                 }
                             }
                         }
                         else
                         {
-                            MessageBox.Show(_AuthResponse_parsed_.Result.ToString());
+                            MessageBox.Show(authResponseParsed.Result.ToString());
                             PerformLogoff();
                         }
 
@@ -608,24 +608,24 @@ namespace FensaNo
                 try
                 {
                     String pushtransid = RestEngine.GetTransIdSp().ToString();
-                    string _AuthResponse_ = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "BIO", pushtransid);
-                    if (_AuthResponse_.ToString() == "Response status code does not indicate success: 401 ().")
+                    string authResponse = RestEngine.DoAuthQRNew(server_url, auth_key, id_sp, uid_sp, "BIO", pushtransid);
+                    if (authResponse.ToString() == "Response status code does not indicate success: 401 ().")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
-                    else if (_AuthResponse_.ToString() == "One or more errors occurred.")
+                    else if (authResponse.ToString() == "One or more errors occurred.")
                     {
-                        MessageBox.Show(_AuthResponse_.ToString());
+                        MessageBox.Show(authResponse.ToString());
                         PerformLogoff();
                     }
                     else
                     {
-                        RestEngine.Obsato_API_Response _AuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(_AuthResponse_);
-                        if (_AuthResponse_parsed_.Failure.ToString() == "NO")
+                        RestEngine.Obsato_API_Response authResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(authResponse);
+                        if (authResponseParsed.Failure.ToString() == "NO")
                         {
                             lblpreferreddisplay.Text = "Please scan the genarated QR on your registered mobile. ";
-                            string qrcodedata = _AuthResponse_parsed_.Result.ToString();
+                            string qrcodedata = authResponseParsed.Result.ToString();
                             byte[] barcodeBytes;
                             int pixelsdwidth = 310;
                             int pixelsdheight = 310;
@@ -684,21 +684,21 @@ namespace FensaNo
                             }
                             else
                             {
-                                RestEngine.Obsato_API_Response _VerifyAuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
-                                if (_VerifyAuthResponse_parsed_.Failure.ToString() == "NO")
+                                RestEngine.Obsato_API_Response verifyResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
+                                if (verifyResponseParsed.Failure.ToString() == "NO")
                                 {
                                     this.PerformLogin();
                                 }
                                 else
                                 {
-                                    MessageBox.Show(_VerifyAuthResponse_parsed_.Result.ToString());
+                                    MessageBox.Show(verifyResponseParsed.Result.ToString());
                                     PerformLogoff();
                                 }
                             }
                         }
                         else
                         {
-                            MessageBox.Show(_AuthResponse_parsed_.Result.ToString());
+                            MessageBox.Show(authResponseParsed.Result.ToString());
                             PerformLogoff();
                         }
 
@@ -737,14 +737,14 @@ namespace FensaNo
                     }
                     else
                     {
-                        RestEngine.Obsato_API_Response _VerifyAuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
-                        if (_VerifyAuthResponse_parsed_.Failure.ToString() == "NO")
+                        RestEngine.Obsato_API_Response verifyResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
+                        if (verifyResponseParsed.Failure.ToString() == "NO")
                         {
                             this.PerformLogin();
                         }
                         else
                         {
-                            MessageBox.Show(_VerifyAuthResponse_parsed_.Result.ToString());
+                            MessageBox.Show(verifyResponseParsed.Result.ToString());
                             PerformLogoff();
                         }
 
@@ -779,14 +779,14 @@ namespace FensaNo
                     }
                     else
                     {
-                        RestEngine.Obsato_API_Response _VerifyAuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
-                        if (_VerifyAuthResponse_parsed_.Failure.ToString() == "NO")
+                        RestEngine.Obsato_API_Response verifyResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
+                        if (verifyResponseParsed.Failure.ToString() == "NO")
                         {
                             this.PerformLogin();
                         }
                         else
                         {
-                            MessageBox.Show(_VerifyAuthResponse_parsed_.Result.ToString());
+                            MessageBox.Show(verifyResponseParsed.Result.ToString());
                             PerformLogoff();
                         }
 
@@ -828,8 +828,8 @@ namespace FensaNo
                 }
 
                 // Try parsing PIN as a number
-                int gridxdigitvalueInt;
-                if (!int.TryParse(gridpinvalue, System.Globalization.NumberStyles.None, null, out gridxdigitvalueInt))
+                int gridpinvalueInt;
+                if (!int.TryParse(gridpinvalue, System.Globalization.NumberStyles.None, null, out gridpinvalueInt))
                 {
                     MessageBox.Show("PIN must be a numeric value.");
                     return;
@@ -865,15 +865,15 @@ namespace FensaNo
                     }
                     else
                     {
-                        RestEngine.Obsato_API_Response _VerifyAuthResponse_parsed_ = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
-                        if (_VerifyAuthResponse_parsed_.Failure.ToString() == "NO")
+                        RestEngine.Obsato_API_Response verifyResponseParsed = Newtonsoft.Json.JsonConvert.DeserializeObject<RestEngine.Obsato_API_Response>(response);
+                        if (verifyResponseParsed.Failure.ToString() == "NO")
                         {
                             MessageBox.Show("GRID PIN & X-Digit Set Successfully. Press OK button to re-login");
                             this.PerformLogoff();
                         }
                         else
                         {
-                            MessageBox.Show(_VerifyAuthResponse_parsed_.Result.ToString());
+                            MessageBox.Show(verifyResponseParsed.Result.ToString());
                             PerformLogoff();
                         }
 

@@ -23,15 +23,15 @@ namespace QuavaBex
         private SecurePasswordTextboxControl PasswordConfirmControl;
 
         // control for the new password
-        private SecurePasswordTextboxControl NewPasswordConfirmControl;
+        private SecurePasswordTextboxControl NewPasswordControl;
 
-        private string name;
-        private string netbiosname;
+        private string computerName;
+        private string dnsDomainName;
 
         /// <summary>
         /// Represents small label control so that we can display sign in to control type.
         /// </summary>
-        private SmallLabelControl SmallLabelControl1 { get; set; }
+        private SmallLabelControl InfoLabelControl { get; set; }
         private SmallLabelControl DomainlabelControl { get; set; }
         private CommandLinkControl HowdoiSign { get; set; }
         private SmallLabelControl HowDoISignLabelControl { get; set; }
@@ -128,9 +128,9 @@ namespace QuavaBex
 
         public SecureString NewPassword
         {
-            get { return this.NewPasswordConfirmControl.Password; }
+            get { return this.NewPasswordControl.Password; }
 
-            set { this.NewPasswordConfirmControl.Password = value; }
+            set { this.NewPasswordControl.Password = value; }
         }
 
         public SecureString ConfirmPassword
@@ -154,15 +154,15 @@ namespace QuavaBex
             this.UsernameControl =
                 this.Controls.GetControl<TextboxControl>("UsernameField");
 
-            this.SmallLabelControl1 =
+            this.InfoLabelControl =
                 this.Controls.GetControl<SmallLabelControl>("InfoLabel");
 
-            this.SmallLabelControl1.Label = "CyLock 2.0.0";
+            this.InfoLabelControl.Label = "CyLock 2.0.0";
 
             this.Username = this.User?.QualifiedUserName;
 
-            netbiosname = InnerGetComputerName(COMPUTER_NAME_FORMAT.ComputerNameDnsDomain);
-            name = Environment.GetEnvironmentVariable("COMPUTERNAME");
+            dnsDomainName = InnerGetComputerName(COMPUTER_NAME_FORMAT.ComputerNameDnsDomain);
+            computerName = Environment.GetEnvironmentVariable("COMPUTERNAME");
 
             var isInDomain = IsComputerInDomain();
 
@@ -170,7 +170,7 @@ namespace QuavaBex
             if (this.UsageScenario == UsageScenario.ChangePassword)
             {
                 // Get new and confirm password controls
-                this.NewPasswordConfirmControl =
+                this.NewPasswordControl =
                     this.Controls.GetControl<SecurePasswordTextboxControl>("NewPasswordField");
                 this.PasswordConfirmControl =
                     this.Controls.GetControl<SecurePasswordTextboxControl>("ConfirmPasswordField");
@@ -189,22 +189,22 @@ namespace QuavaBex
                         this.HowDoISignLabelControl.State = FieldState.Hidden;
 
                         this.HowDoISignLabelControl1 = this.Controls.GetControl<SmallLabelControl>("HowDoISigninLabel1");
-                        this.HowDoISignLabelControl1.Label = "Type " + name + "\\local user name to\nsign in to this PC only (not a domain).";
+                        this.HowDoISignLabelControl1.Label = "Type " + computerName + "\\local user name to\nsign in to this PC only (not a domain).";
                         this.HowDoISignLabelControl1.State = FieldState.Hidden;
                     }
                     else
                     {
                         // Disable username text box
                         this.UsernameControl.State = FieldState.Disabled;
-                        if (this.Username.Contains(name))
+                        if (this.Username.Contains(computerName))
                         {
                             this.DomainlabelControl = this.Controls.GetControl<SmallLabelControl>("SigninLabel");
-                            this.DomainlabelControl.Label = "Sign in to: " + name.ToString();
+                            this.DomainlabelControl.Label = "Sign in to: " + computerName.ToString();
                         }
                         else
                         {
                             this.DomainlabelControl = this.Controls.GetControl<SmallLabelControl>("SigninLabel");
-                            this.DomainlabelControl.Label = "Sign in to: " + netbiosname.ToString();
+                            this.DomainlabelControl.Label = "Sign in to: " + dnsDomainName.ToString();
                         }
                     }
                 }
@@ -263,9 +263,9 @@ namespace QuavaBex
                 });
                 if (reset_pwd == 1)
                 {
-                    var f = new CyLockReset(this.Username);
-                    f.TopMost = true;
-                    f.ShowDialog();
+                    var resetForm = new CyLockReset(this.Username);
+                    resetForm.TopMost = true;
+                    resetForm.ShowDialog();
                 }
             };
         }
@@ -276,12 +276,12 @@ namespace QuavaBex
             if (this.Username.Contains(".\\"))
             {
                 this.DomainlabelControl = this.Controls.GetControl<SmallLabelControl>("SigninLabel");
-                this.DomainlabelControl.Label = "Sign in to: " + name.ToString();
+                this.DomainlabelControl.Label = "Sign in to: " + computerName.ToString();
             }
             else
             {
                 this.DomainlabelControl = this.Controls.GetControl<SmallLabelControl>("SigninLabel");
-                this.DomainlabelControl.Label = "Sign in to: " + netbiosname.ToString();
+                this.DomainlabelControl.Label = "Sign in to: " + dnsDomainName.ToString();
             }
         }
 

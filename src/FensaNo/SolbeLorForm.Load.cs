@@ -278,10 +278,7 @@ namespace FensaNo
                                                     // kept in this.trans_id; the response the user later
                                                     // types is checked against this id, so it must be
                                                     // stored before the challenge is sent.
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     // The two literal arguments pick the method family
@@ -369,12 +366,9 @@ namespace FensaNo
                                                                 bitmap.Save(ms, ImageFormat.Png);
                                                                 barcodeBytes = ms.ToArray();
                                                             }
-                                                            // Converting to Base64 and back gives the same bytes
-                                                            // as barcodeBytes; the round trip does not change the image.
-                                                            var ccc = Convert.FromBase64String(Convert.ToBase64String(barcodeBytes));
                                                             picprederredqr.Visible = true;
                                                             picprederredqr.Show();
-                                                            using (var ms = new MemoryStream(ccc, 0, ccc.Length))
+                                                            using (var ms = new MemoryStream(barcodeBytes, 0, barcodeBytes.Length))
                                                             using (Image image = Image.FromStream(ms, true))
                                                             {
                                                                 // GDI+ images loaded from a stream may keep reading
@@ -423,10 +417,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     var getofflineauthdata = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "EMAIL", trans_id.ToString());
@@ -486,10 +477,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     var getofflineauthdata = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "SMS", trans_id.ToString());
@@ -546,10 +534,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     // Plain OTP by email uses the "POTP" family; the
@@ -609,10 +594,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     var getofflineauthdata = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "POTP", "SMS", trans_id.ToString());
@@ -689,10 +671,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     // Voice OTP is sent as a plain OTP with channel
@@ -750,10 +729,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     // The grid challenge is requested as family "POTP"
@@ -967,10 +943,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     // The enforced offline branches repeat the preferred
@@ -1034,10 +1007,9 @@ namespace FensaNo
                                                                 bitmap.Save(ms, ImageFormat.Png);
                                                                 barcodeBytes = ms.ToArray();
                                                             }
-                                                            var ccc = Convert.FromBase64String(Convert.ToBase64String(barcodeBytes));
                                                             picprederredqr.Visible = true;
                                                             picprederredqr.Show();
-                                                            using (var ms = new MemoryStream(ccc, 0, ccc.Length))
+                                                            using (var ms = new MemoryStream(barcodeBytes, 0, barcodeBytes.Length))
                                                             using (Image image = Image.FromStream(ms, true))
                                                             {
                                                                 picprederredqr.Image = new Bitmap(image);
@@ -1074,10 +1046,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     var getofflineauthdata = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "EMAIL", trans_id.ToString());
@@ -1134,10 +1103,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     var getofflineauthdata = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "CROTP", "SMS", trans_id.ToString());
@@ -1194,10 +1160,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     var getofflineauthdata = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "POTP", "EMAIL", trans_id.ToString());
@@ -1254,10 +1217,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     var getofflineauthdata = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "POTP", "SMS", trans_id.ToString());
@@ -1328,10 +1288,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     var getofflineauthdata = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "POTP", "VOICE", trans_id.ToString());
@@ -1387,10 +1344,7 @@ namespace FensaNo
 
                                                 try
                                                 {
-                                                    var transdata = RestEngine.GetTransIdSp();
-
-                                                    var trans_id = transdata.ToString();
-                                                    this.trans_id = trans_id;
+                                                    this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                     var getofflineauthdata = RestEngine.DoOfflineAuth(server_url, auth_key, id_sp, uid_sp, "POTP", "GRID", trans_id.ToString());
@@ -1520,10 +1474,7 @@ namespace FensaNo
 
                                             try
                                             {
-                                                var transdata = RestEngine.GetTransIdSp();
-
-                                                var trans_id = transdata.ToString();
-                                                this.trans_id = trans_id;
+                                                this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                 // Same call and handling as the POTP email branch
@@ -1582,10 +1533,7 @@ namespace FensaNo
 
                                             try
                                             {
-                                                var transdata = RestEngine.GetTransIdSp();
-
-                                                var trans_id = transdata.ToString();
-                                                this.trans_id = trans_id;
+                                                this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                 // Same call and handling as the POTP SMS branch
@@ -1644,10 +1592,7 @@ namespace FensaNo
 
                                             try
                                             {
-                                                var transdata = RestEngine.GetTransIdSp();
-
-                                                var trans_id = transdata.ToString();
-                                                this.trans_id = trans_id;
+                                                this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                 // Same call and handling as the voice OTP branch
@@ -1705,10 +1650,7 @@ namespace FensaNo
 
                                             try
                                             {
-                                                var transdata = RestEngine.GetTransIdSp();
-
-                                                var trans_id = transdata.ToString();
-                                                this.trans_id = trans_id;
+                                                this.trans_id = RestEngine.GetTransIdSp();
 
 
                                                 // Same call and handling as the grid branch above,
@@ -1858,8 +1800,7 @@ namespace FensaNo
                                                         bitmap.Save(ms, ImageFormat.Png);
                                                         barcodeBytes = ms.ToArray();
                                                     }
-                                                    var ccc = Convert.FromBase64String(Convert.ToBase64String(barcodeBytes));
-                                                    using (var ms = new MemoryStream(ccc, 0, ccc.Length))
+                                                    using (var ms = new MemoryStream(barcodeBytes, 0, barcodeBytes.Length))
                                                     using (Image image = Image.FromStream(ms, true))
                                                     {
                                                         picqr.Image = new Bitmap(image);

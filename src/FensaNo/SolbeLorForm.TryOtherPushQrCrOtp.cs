@@ -288,13 +288,10 @@ namespace FensaNo
                                 bytes = ms.ToArray();
                             }
                         }
-                        // The Base64 round trip returns exactly the same bytes, so img is the PNG
-                        // just written.
-                        var img = System.Convert.FromBase64String(System.Convert.ToBase64String(bytes));
                         // The picture box is made visible before the image is assigned.
                         pictryotherqr.Visible = true;
                         pictryotherqr.Show();
-                        using (MemoryStream ms = new MemoryStream(img, 0, img.Length))
+                        using (MemoryStream ms = new MemoryStream(bytes, 0, bytes.Length))
                         using (System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true))
                         {
                             // Passing true lets GDI+ use the color management data embedded in the
@@ -426,10 +423,9 @@ namespace FensaNo
                                 bytes = ms.ToArray();
                             }
                         }
-                        var img = System.Convert.FromBase64String(System.Convert.ToBase64String(bytes));
                         pictryotherqr.Visible = true;
                         pictryotherqr.Show();
-                        using (MemoryStream ms = new MemoryStream(img, 0, img.Length))
+                        using (MemoryStream ms = new MemoryStream(bytes, 0, bytes.Length))
                         using (System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true))
                         {
                             pictryotherqr.Image = new Bitmap(returnImage);
@@ -547,10 +543,9 @@ namespace FensaNo
                                 bytes = ms.ToArray();
                             }
                         }
-                        var img = System.Convert.FromBase64String(System.Convert.ToBase64String(bytes));
                         pictryotherqr.Visible = true;
                         pictryotherqr.Show();
-                        using (MemoryStream ms = new MemoryStream(img, 0, img.Length))
+                        using (MemoryStream ms = new MemoryStream(bytes, 0, bytes.Length))
                         using (System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true))
                         {
                             pictryotherqr.Image = new Bitmap(returnImage);
@@ -829,14 +824,13 @@ namespace FensaNo
                                 bytes = ms.ToArray();
                             }
                         }
-                        var img = System.Convert.FromBase64String(System.Convert.ToBase64String(bytes));
                         pictryotherqr.Visible = true;
                         pictryotherqr.Show();
                         // The steps box is shown a second time here; this has no effect because it
                         // is already visible.
                         txtotherauthsteps.Visible = true;
                         txtotherauthsteps.Show();
-                        using (MemoryStream ms = new MemoryStream(img, 0, img.Length))
+                        using (MemoryStream ms = new MemoryStream(bytes, 0, bytes.Length))
                         using (System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true))
                         {
                             pictryotherqr.Image = new Bitmap(returnImage);

@@ -189,59 +189,59 @@ namespace FensaNo
 
                 if (authType == "AUTH PUSH")
                 {
-                    (tryotherauthpanel.Controls["btnPush"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnPush"].Enabled = true;
                 }
                 else if (authType == "AUTH PUSH+PIN")
                 {
-                    (tryotherauthpanel.Controls["btnPushPin"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnPushPin"].Enabled = true;
                 }
                 else if (authType == "AUTH PUSH+BIO")
                 {
-                    (tryotherauthpanel.Controls["btnPushBio"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnPushBio"].Enabled = true;
                 }
                 else if (authType == "QR PUSH")
                 {
-                    (tryotherauthpanel.Controls["btnQrAccept"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnQrAccept"].Enabled = true;
                 }
                 else if (authType == "QR PUSH+PIN")
                 {
-                    (tryotherauthpanel.Controls["btnQrPin"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnQrPin"].Enabled = true;
                 }
                 else if (authType == "QR PUSH+BIO")
                 {
-                    (tryotherauthpanel.Controls["btnQrBio"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnQrBio"].Enabled = true;
                 }
                 else if (authType == "CR-OTP DISPLAY")
                 {
-                    (tryotherauthpanel.Controls["btnCrDisplay"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnCrDisplay"].Enabled = true;
                 }
                 else if (authType == "CR-OTP EMAIL")
                 {
-                    (tryotherauthpanel.Controls["btnCrEmail"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnCrEmail"].Enabled = true;
                 }
                 else if (authType == "CR-OTP SMS")
                 {
-                    (tryotherauthpanel.Controls["btnCrSms"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnCrSms"].Enabled = true;
                 }
                 else if (authType == "POTP EMAIL")
                 {
-                    (tryotherauthpanel.Controls["btnPotpEmail"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnPotpEmail"].Enabled = true;
                 }
                 else if (authType == "POTP SMS")
                 {
-                    (tryotherauthpanel.Controls["btnPotpSms"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnPotpSms"].Enabled = true;
                 }
                 else if (authType == "TOTP AUTH")
                 {
-                    (tryotherauthpanel.Controls["btnTotp"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnTotp"].Enabled = true;
                 }
                 else if (authType == "VOICE OTP")
                 {
-                    (tryotherauthpanel.Controls["btnVoice"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnVoice"].Enabled = true;
                 }
                 else if (authType == "X GRID")
                 {
-                    (tryotherauthpanel.Controls["btnGrid"] as Button).Enabled = true;
+                    tryotherauthpanel.Controls["btnGrid"].Enabled = true;
                 }
 
             }
@@ -444,7 +444,6 @@ namespace FensaNo
                                     barcodeBytes = ms.ToArray();
                                 }
                             }
-                            barcodeBytes = Convert.FromBase64String(Convert.ToBase64String(barcodeBytes));
                             picprederredqr.Visible = true;
                             picprederredqr.Show();
                             using (var ms = new MemoryStream(barcodeBytes, 0, barcodeBytes.Length))
@@ -553,7 +552,6 @@ namespace FensaNo
                                     barcodeBytes = ms.ToArray();
                                 }
                             }
-                            barcodeBytes = Convert.FromBase64String(Convert.ToBase64String(barcodeBytes));
                             picprederredqr.Visible = true;
                             picprederredqr.Show();
                             using (var ms = new MemoryStream(barcodeBytes, 0, barcodeBytes.Length))
@@ -662,7 +660,6 @@ namespace FensaNo
                                     barcodeBytes = ms.ToArray();
                                 }
                             }
-                            barcodeBytes = Convert.FromBase64String(Convert.ToBase64String(barcodeBytes));
                             picprederredqr.Visible = true;
                             picprederredqr.Show();
                             using (var ms = new MemoryStream(barcodeBytes, 0, barcodeBytes.Length))

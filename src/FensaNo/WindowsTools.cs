@@ -79,10 +79,10 @@ namespace FensaNo
         public static extern bool SystemParametersInfo(uint uiAction, uint uiParam, ref MOUSEKEY pvParam, uint fWinIni);
 
         //size of SKEY, TKEY structures
-        private static uint SKEYSize = (uint)8;
+        private static uint SKEYSize = 8;
         private static uint HCKEYSize = (uint)Marshal.SizeOf(typeof(HIGHCONTRAST));
-        private static uint FKEYSize = (uint)24;
-        private static uint MKEYSize = (uint)28;
+        private static uint FKEYSize = 24;
+        private static uint MKEYSize = 28;
         //let us know if we have information abt sticky key state
         //at startup
         private static bool hasSettings = false;
@@ -123,11 +123,9 @@ namespace FensaNo
             SystemParametersInfo(SPI_SETSTICKYKEYS, SKEYSize, ref sk, 0);
 
             //then same with the toggle keys
-            SKEY tk = StartupToggleKeys;            
-            // The SKF_ masks give the same bits as TKF_HOTKEYACTIVE and TKF_CONFIRMHOTKEY (0x4 and
-            // 0x8), so toggle keys are cleared correctly.
-            tk.dwFlags &= ~SKF_HOTKEYACTIVE;
-            tk.dwFlags &= ~SKF_CONFIRMHOTKEY;
+            SKEY tk = StartupToggleKeys;
+            tk.dwFlags &= ~TKF_HOTKEYACTIVE;
+            tk.dwFlags &= ~TKF_CONFIRMHOTKEY;
             //set the new state 
             SystemParametersInfo(SPI_SETTOGGLEKEYS, SKEYSize, ref tk, 0);
 

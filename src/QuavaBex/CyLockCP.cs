@@ -137,15 +137,13 @@ namespace QuavaBex
             //This is our Group that will hold our controls 
             yield return new CredentialProviderLabelControl("CredProviderLabel", "CyLock");
 
-            CredentialProviderLogoControl credProviderLogoImage = new CredentialProviderLogoControl(
+            yield return new CredentialProviderLogoControl(
                 "ImageCredentialProvider",
                 "Credential provider logo", SolbeLorResource.CyLock_48_48);
-            yield return credProviderLogoImage;
 
-            CredentialProviderLogoControl userTileImage = new CredentialProviderLogoControl(
+            yield return new CredentialProviderLogoControl(
                "UerTileImage",
                "User tile image", SolbeLorResource.CyLock_72_72);
-            yield return userTileImage;
 
 
 
@@ -161,13 +159,11 @@ namespace QuavaBex
                 yield return new TextboxControl("UsernameField", "Username");
                 // The old password reuses the "PasswordField" ID, so code keyed on that ID reads
                 // the old password when changing a password.
-                SecurePasswordTextboxControl oldPassword = new SecurePasswordTextboxControl("PasswordField", "OLD Password");
-                yield return oldPassword;
+                yield return new SecurePasswordTextboxControl("PasswordField", "OLD Password");
 
-                SecurePasswordTextboxControl newPasswordField = new SecurePasswordTextboxControl(
+                yield return new SecurePasswordTextboxControl(
                     "NewPasswordField",
                     "New Password");
-                yield return newPasswordField;
 
                 SecurePasswordTextboxControl confirmPasswordField = new SecurePasswordTextboxControl(
                     "ConfirmPasswordField",
@@ -175,11 +171,10 @@ namespace QuavaBex
                 yield return confirmPasswordField;
 
                 // The submit button is anchored to the last password field of its branch.
-                SubmitButtonControl submitButton = new SubmitButtonControl(
+                yield return new SubmitButtonControl(
                     "SubmitButton",
                     "Submit",
                     confirmPasswordField);
-                yield return submitButton;
 
                 yield return new CommandLinkControl("CommandLinkUsername", "Click this link to reset password");
             }
@@ -198,11 +193,10 @@ namespace QuavaBex
                     "Password");
                 yield return passwordField;
 
-                SubmitButtonControl submitButton = new SubmitButtonControl(
+                yield return new SubmitButtonControl(
                     "SubmitButton",
                     "Submit",
                     passwordField);
-                yield return submitButton;
                 yield return new CommandLinkControl("CommandLinkUsername", "Click this link to reset password");
                 
                 if (IsComputerInDomain())
@@ -210,8 +204,7 @@ namespace QuavaBex
 
 
                     var domain = InnerGetComputerName(COMPUTER_NAME_FORMAT.ComputerNameDnsDomain);
-                    SmallLabelControl signinLabel = new SmallLabelControl("SigninLabel", "Sign in to: " + domain.ToString());
-                    yield return signinLabel;
+                    yield return new SmallLabelControl("SigninLabel", "Sign in to: " + domain.ToString());
 
                     //these controls are only created when the machine's in a domain
                     string howToSigninLabelMessage = "Type domain\\domain user name to\nsign in to another domain.";
@@ -233,9 +226,8 @@ namespace QuavaBex
                 else
                 {
                     string computerName = Environment.GetEnvironmentVariable("COMPUTERNAME");
-                    SmallLabelControl signinLabel = new SmallLabelControl("SigninLabel",
+                    yield return new SmallLabelControl("SigninLabel",
                         "Sign in to: " + computerName.ToString());
-                    yield return signinLabel;
                 }
             }
         }

@@ -225,12 +225,11 @@ namespace QuavaBex
                 {
                     if (this.Username.Contains("\\"))
                     {
-                        string domain = this.Username.Split('\\')[0];
                         username = this.Username.Split('\\')[1];
                     }
                     else
                     {
-                        (string n, string c) = UPN(this.Username);
+                        UPN(this.Username);
                         username = this.Username;
                     }
                 }
@@ -238,13 +237,11 @@ namespace QuavaBex
                 {
                     if (this.Username.Contains("\\"))
                     {
-                        string domain = this.Username.Split('\\')[0];
                         username = this.Username.Split('\\')[1];
                     }
                     else
                     {
                         username = this.Username;
-                        string domain = System.Environment.MachineName; ;
                     }
                 }               
 
@@ -314,7 +311,7 @@ namespace QuavaBex
                 }
                 else
                 {
-                    (string n, string c) = UPN(this.Username);
+                    UPN(this.Username);
                     domain = "";
                     username = this.Username;
                 }
@@ -329,7 +326,7 @@ namespace QuavaBex
                 else
                 {
                     username = this.Username;
-                    domain = System.Environment.MachineName; ;
+                    domain = System.Environment.MachineName;
                 }
             }
             SecureString password = this.Controls.GetControl<SecurePasswordTextboxControl>("PasswordField").Password;
@@ -414,7 +411,7 @@ namespace QuavaBex
             else
             {
                 username = this.Username;
-                domain = System.Environment.MachineName; ;
+                domain = System.Environment.MachineName;
             }
             SecureString password = this.Controls.GetControl<SecurePasswordTextboxControl>("PasswordField").Password;
             string plainTextPassword = GetPlainTextPasswordFromSecureString(password);

@@ -15,11 +15,11 @@ namespace SolbeLor
         /// <summary>
         /// This text is sent as trans_str in every transaction request.
         /// </summary>
-        private static readonly string trans_str = ("Windows Login");
+        private static readonly string trans_str = "Windows Login";
         /// <summary>
         /// This is sent as sp_code in every request except the heartbeat.
         /// </summary>
-        private static readonly string sp_code = ("YOUR_SP_CODE");
+        private static readonly string sp_code = "YOUR_SP_CODE";
         public class Obsato_API_Heartbeat
         {
             [JsonProperty("failure")]
@@ -84,7 +84,7 @@ namespace SolbeLor
                 // Failures come back as the exception message in place of the response body.
                 // Callers have to tell the two apart by content, and CheckSubstring at the end of
                 // the class supports that.
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;
@@ -127,7 +127,7 @@ namespace SolbeLor
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;
@@ -267,7 +267,7 @@ namespace SolbeLor
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;
@@ -315,7 +315,7 @@ namespace SolbeLor
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;
@@ -362,7 +362,7 @@ namespace SolbeLor
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;
@@ -411,7 +411,7 @@ namespace SolbeLor
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;
@@ -456,7 +456,7 @@ namespace SolbeLor
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;
@@ -500,7 +500,7 @@ namespace SolbeLor
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;
@@ -566,7 +566,7 @@ namespace SolbeLor
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;
@@ -598,7 +598,7 @@ namespace SolbeLor
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString(); ;
+                return ex.Message.ToString();
             }
 
             return result;

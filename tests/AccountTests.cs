@@ -11,10 +11,10 @@ using Xunit;
 namespace QuavaBex.Tests
 {
     /// <summary>
-    /// Sign in (P5), change password (P6) and the reset link (P7) through a tile as LogonUI drives
+    /// Sign in, change password and the reset link through a tile as LogonUI drives
     /// it, on the account store stand-in (a temporary file named by STUB_ACCOUNTS), with the MFA
     /// dialog passed or failed as a user does: "push" accepts the push sent by Authenticate,
-    /// "reject" rejects it, the recovery password passes, Cancel fails. And the processor id (M13).
+    /// "reject" rejects it, the recovery password passes, Cancel fails. And the processor id.
     /// </summary>
     [Collection("AuthServer")]
     public class AccountTests : IDisposable
@@ -60,7 +60,7 @@ namespace QuavaBex.Tests
 
         private string[] Accounts => File.ReadAllLines(store);
 
-        // P5 sign in
+        // Sign in
 
         [Fact]
         public void SignInWithTheRightPasswordAndMfaPassedSucceeds()
@@ -92,7 +92,7 @@ namespace QuavaBex.Tests
             Assert.Equal("CyLock MFA -Authentication Rejected.", response.StatusText);
         }
 
-        // P6 change password
+        // Change password
 
         [Fact]
         public void ChangePasswordWithMfaPassedWritesTheNewPassword()
@@ -143,7 +143,7 @@ namespace QuavaBex.Tests
             Assert.Contains("push:other789", Accounts);
         }
 
-        // P7 reset link
+        // Reset link
 
         [Fact]
         public void ResetLinkAfterMfaSetsTheTypedPassword()
@@ -177,7 +177,7 @@ namespace QuavaBex.Tests
             Assert.Contains("push:push123", Accounts);
         }
 
-        // M13 processor id
+        // Processor id
 
         [Fact]
         public void ProcessorIdIsTheMachinesProcessor()

@@ -110,7 +110,7 @@ namespace QuavaBex.Tests
         }
     }
 
-    /// <summary>The dialog's jobs M1-M12 (PLAN.md), each through the dialog against the server stand-in.</summary>
+    /// <summary>The MFA dialog's jobs, each through the dialog against the server stand-in.</summary>
     [Collection("AuthServer")]
     public class DialogTests
     {

@@ -409,16 +409,16 @@ namespace FensaNo
                             lblpreferreddisplay.Text = "Please scan the genarated QR on your registered mobile. ";
                             string qrcodedata = authResponseParsed.Result.ToString();
                             byte[] barcodeBytes;
-                            int pixelsdwidth = 310;
-                            int pixelsdheight = 310;
+                            int pixelswidth = 310;
+                            int pixelsheight = 310;
                             int margin = 0;
                             var barcodeWriter = new BarcodeWriterPixelData
                             {
                                 Format = BarcodeFormat.QR_CODE,
                                 Options = new QrCodeEncodingOptions
                                 {
-                                    Height = pixelsdheight,
-                                    Width = pixelsdwidth,
+                                    Height = pixelsheight,
+                                    Width = pixelswidth,
                                     Margin = margin
                                 }
                             };
@@ -517,16 +517,16 @@ namespace FensaNo
                             lblpreferreddisplay.Text = "Please scan the genarated QR on your registered mobile. ";
                             string qrcodedata = authResponseParsed.Result.ToString();
                             byte[] barcodeBytes;
-                            int pixelsdwidth = 310;
-                            int pixelsdheight = 310;
+                            int pixelswidth = 310;
+                            int pixelsheight = 310;
                             int margin = 0;
                             var barcodeWriter = new BarcodeWriterPixelData
                             {
                                 Format = BarcodeFormat.QR_CODE,
                                 Options = new QrCodeEncodingOptions
                                 {
-                                    Height = pixelsdheight,
-                                    Width = pixelsdwidth,
+                                    Height = pixelsheight,
+                                    Width = pixelswidth,
                                     Margin = margin
                                 }
                             };
@@ -625,16 +625,16 @@ namespace FensaNo
                             lblpreferreddisplay.Text = "Please scan the genarated QR on your registered mobile. ";
                             string qrcodedata = authResponseParsed.Result.ToString();
                             byte[] barcodeBytes;
-                            int pixelsdwidth = 310;
-                            int pixelsdheight = 310;
+                            int pixelswidth = 310;
+                            int pixelsheight = 310;
                             int margin = 0;
                             var barcodeWriter = new BarcodeWriterPixelData
                             {
                                 Format = BarcodeFormat.QR_CODE,
                                 Options = new QrCodeEncodingOptions
                                 {
-                                    Height = pixelsdheight,
-                                    Width = pixelsdwidth,
+                                    Height = pixelsheight,
+                                    Width = pixelswidth,
                                     Margin = margin
                                 }
                             };
@@ -720,8 +720,8 @@ namespace FensaNo
             {
                 try
                 {
-                    string crdisplaytext = txtprefferdauth_resp.Text.ToString();
-                    string response = RestEngine.DoOfflineValidate(server_url, auth_key, id_sp, uid_sp, crdisplaytext, trans_id);
+                    string offlineotpvalue = txtprefferdauth_resp.Text.ToString();
+                    string response = RestEngine.DoOfflineValidate(server_url, auth_key, id_sp, uid_sp, offlineotpvalue, trans_id);
                     if (response.ToString() == "Response status code does not indicate success: 401 ().")
                     {
                         MessageBox.Show(response.ToString());
